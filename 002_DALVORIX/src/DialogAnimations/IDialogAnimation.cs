@@ -1,0 +1,31 @@
+using System;
+
+using System.Windows;
+using System.Windows.Media.Animation;
+
+namespace DALVORIX.DialogAnimations
+{
+    /// <summary>
+    /// Tags an animation class with a display name and an IsEnable flag.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct, AllowMultiple = false)]
+    class MyAnimationAttribute : Attribute
+    {
+        public string DisplayName { get; set; }
+        public bool IsEnable { get; set; }
+    }
+
+    /// <summary>
+    /// Plays an opening and a closing effect on a dialog window. AnimationEndedEvent fires once the
+    /// closing effect has finished.
+    /// </summary>
+    interface IDialogAnimation
+    {
+        Window HostedElement { get; set; }
+        TimeSpan AnimationTime { get; set; }
+        event EventHandler AnimationEndedEvent;
+
+        void CallLoadAnimation();
+        void CallCloseAnimation();
+    }
+}

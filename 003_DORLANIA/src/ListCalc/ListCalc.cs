@@ -1,0 +1,6 @@
+namespace  DORLANIA.ListCalc
+{
+    class ListCalc
+    {
+    }
+}

@@ -45,6 +45,9 @@ namespace DigitalTextBox
             // The caller's list is kept by reference, so later changes to it show on the next
             // paint. Null or empty input keeps the previous data.
             showData = testData;
+            cp.SortedX.Clear();
+            cp.SortedY.Clear();
+            HasStoredX = HasStoredY = false;
             Refresh();         
         }
 
@@ -120,9 +123,8 @@ namespace DigitalTextBox
 
                         graphics.DrawLine(BorderPen, VPointTop, VPointBottom);
 
-                        // SortedX and SortedY are filled on the first paint only. The flags
-                        // prevent a second Add of the same key, and later data keeps the earlier
-                        // positions.
+                        // SortedX and SortedY are filled on the first paint after PushData. The
+                        // flags prevent a second Add of the same key on later paints.
                         if (HasStoredX == false)
                         {
                             cp.SortedX.Add(i, VPointTop.X);

@@ -374,6 +374,7 @@ namespace DigitalTextBox
                         }
                     }
                 }
+                AddImageFile(fileInDir.FullName, ImageList, SmallimageList, LargeimageList);
                 this.progressBar1.Value = Current;
             }
 
@@ -469,6 +470,7 @@ namespace DigitalTextBox
                         }
                     }
                 }
+                AddImageFile(fileInDir.FullName, ImageList, SmallimageList, LargeimageList);
                 this.progressBar1.Value = Current;
             }
 
@@ -582,6 +584,30 @@ namespace DigitalTextBox
         #endregion
 
         #region Others
+        /// <summary>
+        /// A file that loads as an image joins the url list and, when the host gets previews and
+        /// did not choose the list only, both preview lists.
+        /// </summary>
+        private void AddImageFile(string fileName, LinkedList<string> imageURL, ImageList smallImageList, ImageList largeImageList)
+        {
+            Image im;
+            if (this.IsImageFile(fileName, out im) == false)
+            {
+                return;
+            }
+            imageURL.AddLast(fileName);
+            if (imageProp.X_IslaterDisplayImage == false && imageProp.X_OnlyShowList == false)
+            {
+                im = Image.FromFile(fileName);
+                if (imageProp.X_NeedAdjustImageSize)
+                {
+                    AdjustImage(ref im);
+                }
+                smallImageList.Images.Add(im);
+                largeImageList.Images.Add(im);
+            }
+        }
+
         /// <summary>
         /// Adjust the image by formula.if can't solve the image,just load the image
         /// </summary>

@@ -3,7 +3,7 @@ using System.IO;
 using System.Xml;
 using System.Collections;
 
-namespace Configuration
+namespace DALVORIX.Configuration
 {
     /// <summary>
     /// 配置服务

@@ -6,16 +6,6 @@ using System.Windows.Media.Animation;
 namespace DALVORIX.DialogAnimations
 {
     /// <summary>
-    /// Tags an animation class with a display name and an IsEnable flag.
-    /// </summary>
-    [AttributeUsage(AttributeTargets.Class | AttributeTargets.Struct, AllowMultiple = false)]
-    class MyAnimationAttribute : Attribute
-    {
-        public string DisplayName { get; set; }
-        public bool IsEnable { get; set; }
-    }
-
-    /// <summary>
     /// Plays an opening and a closing effect on a dialog window. AnimationEndedEvent fires once the
     /// closing effect has finished.
     /// </summary>

@@ -5,6 +5,7 @@ using System.Windows.Media;
 using DALVORIX.ImageViewer;
 using DALVORIX.ImageViewer.DiskItems;
 using DALVORIX.ImageViewer.Misc;
+using DALVORIX.PrintControls;
 
 
 namespace DALVORIX.ImageViewer

@@ -3,6 +3,7 @@ using System.Windows.Controls;
 using System.Windows.Markup;
 using Microsoft.Win32;
 using System;
+using DALVORIX.PrintControls;
 namespace DALVORIX.MyControls
 {
     /// <summary>

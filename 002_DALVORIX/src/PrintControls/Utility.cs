@@ -10,6 +10,14 @@ namespace DALVORIX.PrintControls
     public static class Utility
     {
         /// <summary>
+        /// 是否在设计器中
+        /// </summary>
+        public static bool IsInDesign
+        {
+            get { return (bool)DesignerProperties.IsInDesignModeProperty.GetMetadata(typeof(System.Windows.DependencyObject)).DefaultValue; }
+        }
+
+        /// <summary>
         /// 获取打印机列表
         /// </summary>
         /// <returns>打印机驱动列表</returns>

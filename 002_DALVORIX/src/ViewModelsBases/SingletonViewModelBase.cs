@@ -3,7 +3,7 @@ using System.Diagnostics;
 
 namespace DALVORIX.ViewModelsBases
 {
-    public class SingletonViewModelBase:DesignPatterns.Singleton<SingletonViewModelBase>, INotifyPropertyChanged
+    public class SingletonViewModelBase:DORLANIA.DesignPatterns.Singleton<SingletonViewModelBase>, INotifyPropertyChanged
     {
 				[Conditional("DEBUG")]
         [DebuggerStepThrough]

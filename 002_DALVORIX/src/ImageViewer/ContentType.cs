@@ -1,0 +1,10 @@
+namespace DALVORIX.ImageViewer
+{
+    /// <summary>
+    /// What the viewer lists.
+    /// </summary>
+    public enum ContentType
+    {
+        DiskImage
+    }
+}

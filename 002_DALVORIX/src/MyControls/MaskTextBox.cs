@@ -1,0 +1,11 @@
+using System.Windows.Controls;
+
+namespace DALVORIX.MyControls
+{
+    /// <summary>
+    /// FileInportBox's text box.
+    /// </summary>
+    public class MaskTextBox : TextBox
+    {
+    }
+}

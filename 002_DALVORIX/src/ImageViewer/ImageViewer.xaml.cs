@@ -142,9 +142,11 @@ namespace DALVORIX.ImageViewer
         private void Refresh_Click( object sender, RoutedEventArgs e )
         {
             // "root" is a separate resource instance from the "rootDisk" used in DoLoaded.
-            CategoryItem cate = FindResource( "root" ) as CategoryItem;
+            DiskCategoryItem cate = FindResource( "root" ) as DiskCategoryItem;
             cate.Path = edtRootPath.Text;
-            tree.GetBindingExpression( TreeView.ItemsSourceProperty ).UpdateTarget();
+            cate.FileTypes = FileType;
+            tree.ItemsSource = cate.CategoryChildren;
+            cateItemRoot = cate;
         }
 
         private void search_TextChanged( object sender, TextChangedEventArgs e )

@@ -88,7 +88,7 @@ namespace DigitalTextBox
             this.Controls.Add(this.textBox1);
             this.Controls.Add(this.label1);
             this.Name = "CombinedCommonTextBox";
-            this.Size = new System.Drawing.Size(186, 35);
+            this.Size = new System.Drawing.Size(199, 40);
             this.ResumeLayout(false);
             this.PerformLayout();
         }

@@ -116,7 +116,15 @@ namespace DORLANIA.Common
         {
             try
             {
-                _eventList.Remove(registerName);
+                if (_eventList.ContainsKey(registerName))
+                {
+                    object[] entity = _eventList[registerName];
+                    (entity[1] as EventInfo).RemoveEventHandler(entity[0], eventHandler);
+                }
+                else if (_waitingHandlerList.ContainsKey(registerName))
+                {
+                    _waitingHandlerList[registerName].Remove(eventHandler);
+                }
             }
             catch (Exception ex)
             {

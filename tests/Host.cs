@@ -31,6 +31,33 @@ namespace Tests
             throw new MissingFieldException(name);
         }
 
+        public static void Raise(Control control, string method, EventArgs e)
+        {
+            typeof(Control).GetMethod(method, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(control, new object[] { e });
+        }
+
+        /// <summary>
+        /// Puts the stand-ins of stubs/bin first on PATH, as the README's commands do.
+        /// </summary>
+        public static void StubsOnPath()
+        {
+            string bin = Path.GetFullPath(Path.Combine(Path.GetDirectoryName(typeof(Host).Assembly.Location), "../../../../stubs/bin"));
+            string path = Environment.GetEnvironmentVariable("PATH");
+            if (!path.StartsWith(bin))
+                Environment.SetEnvironmentVariable("PATH", bin + Path.PathSeparator + path);
+        }
+
+        /// <summary>
+        /// Waits for a file that another process writes, at most five seconds.
+        /// </summary>
+        public static string ReadWhenWritten(string file)
+        {
+            for (int i = 0; i < 50 && !File.Exists(file); i++)
+                System.Threading.Thread.Sleep(100);
+            System.Threading.Thread.Sleep(100);
+            return File.ReadAllText(file);
+        }
+
         public static string NewFolder()
         {
             string dir = Path.Combine(Path.GetTempPath(), "tests-" + Path.GetRandomFileName());

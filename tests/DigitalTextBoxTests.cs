@@ -206,8 +206,8 @@ namespace Tests
             control.ShowSelectedImageListInDir = (s, l, u) => { small = s; large = l; urls = u; };
             Host.Press(input, '\r');
             Assert.Equal(new[] { image }, urls);
-            Assert.Equal(1, small.Images.Count);
-            Assert.Equal(1, large.Images.Count);
+            Assert.Single(small.Images);
+            Assert.Single(large.Images);
             Assert.Equal(new Size(96, 59), large.ImageSize);
 
             string shown = null;

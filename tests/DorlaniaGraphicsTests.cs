@@ -162,7 +162,6 @@ namespace Tests
 
             Host.Raise(handles[0], "OnMouseDown", new MouseEventArgs(MouseButtons.Left, 1, 0, 0, 0));
             Host.Raise(handles[0], "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 100, 100, 0));
-            Host.Raise(handles[0], "OnMouseMove", new MouseEventArgs(MouseButtons.Left, 0, 100, 100, 0));
             Host.Raise(handles[0], "OnMouseUp", new MouseEventArgs(MouseButtons.Left, 1, 100, 100, 0));
             Assert.Equal(new Rectangle(140, 125, 20, 20), panel.Bounds);
 

@@ -110,6 +110,9 @@ namespace Tests
             string[] texts;
             Assert.True(OldSelfDefined.FindALlNodeText(file, "item", out texts));
             Assert.Equal(new[] { "apple", "pear", "plum" }, texts);
+            string first;
+            Assert.True(OldSelfDefined.retriveObjForFirst(file, "item", out first));
+            Assert.Equal("apple", first);
             Assert.True(OldSelfDefined.checkValueExist(file, "item", "pear"));
             Assert.False(OldSelfDefined.checkValueExist(file, "item", "fig"));
             string id;
@@ -123,7 +126,6 @@ namespace Tests
             Assert.Equal(new[] { "1", "9", "3" }, ids);
 
             Assert.True(OldSelfDefined.SaveWithChangeNodeValue(file, "item", "banana"));
-            string first;
             Assert.True(OldSelfDefined.retriveObjForSpecfied(file, "item", 0, out first));
             Assert.Equal("banana", first);
 

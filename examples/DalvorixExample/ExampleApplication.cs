@@ -23,7 +23,7 @@ namespace DalvorixExample
         [STAThread]
         public static void Main()
         {
-            new ExampleApplication().Run(CreateMainWindow());
+            new ExampleApplication { ShutdownMode = ShutdownMode.OnMainWindowClose }.Run(CreateMainWindow());
         }
 
         private static Window CreateMainWindow()

@@ -8,7 +8,7 @@ namespace DigitalTextBoxExample
 {
     /// <summary>
     /// A form with one of each DigitalTextBox control; what DirListControl hands its callbacks is
-    /// listed on the right.
+    /// listed below the chart.
     /// </summary>
     static class Program
     {
@@ -18,7 +18,7 @@ namespace DigitalTextBoxExample
             Application.EnableVisualStyles();
 
             Form form = new Form { Text = "DigitalTextBox example", ClientSize = new Size(1000, 640) };
-            ListBox received = new ListBox { Location = new Point(760, 10), Size = new Size(230, 620) };
+            ListBox received = new ListBox { Location = new Point(220, 430), Size = new Size(770, 200) };
 
             DTextBox dTextBox = new DTextBox { Location = new Point(10, 10), Width = 200, X_ControlGene = 2 };
             CombinedDTextBox combined = new CombinedDTextBox { Location = new Point(10, 40), X_LabelText = "Price", X_MinValue = 0, X_MaxValue = 100 };

@@ -9,17 +9,10 @@ namespace DALVORIX.Commands
     public class DelegateCommand : ICommand
     {
         private readonly Action<object> execute;
-        private readonly Func<object, bool> canExecute;
 
         public DelegateCommand(Action<object> execute)
-            : this(execute, null)
-        {
-        }
-
-        public DelegateCommand(Action<object> execute, Func<object, bool> canExecute)
         {
             this.execute = execute;
-            this.canExecute = canExecute;
         }
 
         public CommandEventArgs CommandArgs { get; set; }
@@ -34,7 +27,7 @@ namespace DALVORIX.Commands
 
         public bool CanExecute(object parameter)
         {
-            return canExecute == null || canExecute(parameter);
+            return true;
         }
 
         public void Execute(object parameter)

@@ -295,6 +295,8 @@ namespace DALVORIX.DropdownButton
         /// </summary>
         private void cmd_CommandRaised(object sender, EventArgs e)
         {
+            // A pick swaps once: a later click on the root runs the command without swapping.
+            ((DelegateCommand)sender).CommandRaised -= new EventHandler(cmd_CommandRaised);
             // The flag read is the one on this instance, not on the child or the root.
             if (!IsSupportChangeLatestStatus)
             {

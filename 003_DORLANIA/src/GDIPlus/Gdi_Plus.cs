@@ -350,13 +350,13 @@ namespace DORLANIA.GDIPlus
                                 (this.startl + e.X) : (this.startl + this.startw - 20));
                             num3 = ((this.startt + e.Y < this.startt + this.starth - 20) ?
                                 (this.startt + e.Y) : (this.startt + this.starth - 20));
-                            num2 = this.startl + this.startw - this.m_control.Left;
-                            num4 = this.startt + this.starth - this.m_control.Top;
+                            num2 = this.startl + this.startw - num;
+                            num4 = this.startt + this.starth - num3;
                             break;
                         case 1:
                             num3 = ((this.startt + e.Y < this.startt + this.starth - 20) ?
                                 (this.startt + e.Y) : (this.startt + this.starth - 20));
-                            num4 = this.startt + this.starth - this.m_control.Top;
+                            num4 = this.startt + this.starth - num3;
                             break;
                         case 2:
                             // Right and bottom edges change only the size, which is held at 20 or
@@ -364,7 +364,7 @@ namespace DORLANIA.GDIPlus
                             num2 = ((this.startw + e.X > 20) ? (this.startw + e.X) : 20);
                             num3 = ((this.startt + e.Y < this.startt + this.starth - 20) ?
                                 (this.startt + e.Y) : (this.startt + this.starth - 20));
-                            num4 = this.startt + this.starth - this.m_control.Top;
+                            num4 = this.startt + this.starth - num3;
                             break;
                         case 3:
                             num2 = ((this.startw + e.X > 20) ? (this.startw + e.X) : 20);
@@ -379,13 +379,13 @@ namespace DORLANIA.GDIPlus
                         case 6:
                             num = ((this.startl + e.X < this.startl + this.startw - 20) ?
                                 (this.startl + e.X) : (this.startl + this.startw - 20));
-                            num2 = this.startl + this.startw - this.m_control.Left;
+                            num2 = this.startl + this.startw - num;
                             num4 = ((this.starth + e.Y > 20) ? (this.starth + e.Y) : 20);
                             break;
                         case 7:
                             num = ((this.startl + e.X < this.startl + this.startw - 20) ?
                                 (this.startl + e.X) : (this.startl + this.startw - 20));
-                            num2 = this.startl + this.startw - this.m_control.Left;
+                            num2 = this.startl + this.startw - num;
                             break;
                         default:
                             break;

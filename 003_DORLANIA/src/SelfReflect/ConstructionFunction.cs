@@ -132,10 +132,8 @@ namespace DORLANIA.SelfReflect
                         //用来判断传入的filename是否是有效的Assembly，可以判断非CLR的文件
                         if (IsAssembly(item.FileName))
                         {
-                            // ToInt32 throws OverflowException for a base address beyond the
-                            // 32-bit range. Unlike GetAssembliesForProcess, this list is not
-                            // sorted.
-                            mifInfoList.Add(new ModuleInfo(item.FileName, item.BaseAddress.ToInt32().ToString(),item.ModuleName));
+                            // Unlike GetAssembliesForProcess, this list is not sorted.
+                            mifInfoList.Add(new ModuleInfo(item.FileName, item.BaseAddress.ToInt64().ToString(),item.ModuleName));
                         }
                     }
                 }

@@ -520,6 +520,7 @@ namespace DORLANIA.Xml
                         {
                             tmpStr = reader.ReadString();
                             result = tmpStr;
+                            break;
                         }
 
                     }

@@ -50,6 +50,17 @@ namespace Tests
             Assert.Equal("v", broken["a"]["k"]);
 
             Assert.Null(new ConfigurationService(Path.Combine(dir, "none"))["window"]["width"]);
+
+            ConfigurationService mixed = new ConfigurationService(dir);
+            // Sorted first, so the cast fails before any object is written.
+            mixed["0"] = new OtherConfiguration();
+            Assert.Throws<InvalidCastException>(() => mixed.Save());
+            Assert.Equal("v", new ConfigurationService(dir)["a"]["k"]);
+        }
+
+        class OtherConfiguration : IConfigurationObject
+        {
+            public string this[string name] { get { return null; } set { } }
         }
 
         static string[] Names(System.Collections.Generic.IEnumerable<ContentItem> items)

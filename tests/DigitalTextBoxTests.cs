@@ -41,6 +41,9 @@ namespace Tests
             Assert.Equal(new List<char> { '.', '-', '\b' }, box.dTextBox1.X_AppendixChar);
             box.X_MinValue = 0;
             box.X_MaxValue = 10;
+            // The designer writes a zero limit into the form's code, so it holds when the form loads.
+            System.ComponentModel.PropertyDescriptorCollection properties = System.ComponentModel.TypeDescriptor.GetProperties(box);
+            Assert.True(properties["X_MinValue"].ShouldSerializeValue(box));
 
             box.X_TextBoxValue = 2.5;
             Assert.Equal(2.5.ToString(), box.dTextBox1.Text);
@@ -123,6 +126,18 @@ namespace Tests
             chart.PushData(null);
             chart.PushData(new SortedList<DateTime, double>());
             Assert.Equal(6, chart.X_Properties.SortedX.Count);
+
+            chart.X_Properties = new ControlProperties();
+            Paint(chart).Dispose();
+            Assert.Equal(6, chart.X_Properties.SortedX.Count);
+
+            SortedList<DateTime, double> signed = Data(3);
+            signed[signed.Keys[0]] = 5;
+            signed[signed.Keys[1]] = 0;
+            signed[signed.Keys[2]] = -5;
+            chart.PushData(signed);
+            Paint(chart).Dispose();
+            Assert.All(chart.X_Properties.SortedY.Values, y => Assert.InRange(y, 0, chart.Height));
         }
 
         static string ImageFolder(out string image, out string text)
@@ -183,6 +198,9 @@ namespace Tests
             control.ShowSelectedImageListInDir_LaterDisplay = u => { throw new InvalidOperationException("host failed"); };
             tree.SelectedNode = node.Parent;
             tree.SelectedNode = node;
+
+            tree.SelectedNode = tree.Nodes["Network"];
+            Assert.Single(tree.Nodes["Network"].Nodes);
             form.Dispose();
         }
 

@@ -42,6 +42,11 @@ namespace Tests
             Assert.Equal(0, thumb.GetPixel(50, 5).A);
             Image tall = ImageProcess.GetAdjustThumbnailEx(Filled(100, 400, Color.Blue), 100, 80);
             Assert.Equal(0, ((Bitmap)tall).GetPixel(5, 40).A);
+            Bitmap nearSquare = ImageProcess.GetAdjustThumbnail(Filled(110, 100, Color.Blue), 100, 80);
+            Assert.Equal(0, nearSquare.GetPixel(2, 40).A);
+            Assert.Equal(Color.Blue.ToArgb(), nearSquare.GetPixel(50, 1).ToArgb());
+            Image nearSquareEx = ImageProcess.GetAdjustThumbnailEx(Filled(110, 100, Color.Blue), 100, 80);
+            Assert.Equal(0, ((Bitmap)nearSquareEx).GetPixel(2, 40).A);
             Assert.Null(ImageProcess.GetAdjustThumbnail(null, 10, 10));
         }
 
@@ -49,7 +54,7 @@ namespace Tests
         public void GdiCommonConvertsComparesAndRotates()
         {
             Assert.Equal(1f, GdiCommon.PixelToInch(96, 96));
-            Assert.Equal(25f, GdiCommon.PixelToMetirc(96, 96));
+            Assert.Equal(25.4f, GdiCommon.PixelToMetirc(96, 96), 3);
             Assert.Equal(96f, GdiCommon.MetircToPixel(25.4f, 96), 3);
 
             Bitmap bitmap = new Bitmap(5, 4, PixelFormat.Format32bppArgb);
@@ -63,7 +68,12 @@ namespace Tests
             changed.SetPixel(2, 2, Color.Green);
             GdiCommon.CompareResult mismatch = GdiCommon.Compare(Filled(5, 5, Color.Red), changed);
             Assert.Equal(GdiCommon.CompareResultType.ciPixelMismatch, mismatch.X_ResultType);
-            Assert.NotEmpty(mismatch.X_SrcValue);
+            Assert.Equal(new[] { "FFFF0000" }, mismatch.X_SrcValue);
+            Assert.Equal(new[] { "FF008000" }, mismatch.X_DestValue);
+            Bitmap rgb = new Bitmap(5, 5, PixelFormat.Format24bppRgb);
+            using (Graphics g = Graphics.FromImage(rgb))
+                g.Clear(Color.Red);
+            Assert.Equal(GdiCommon.CompareResultType.ciCompareOk, GdiCommon.Compare(Filled(5, 5, Color.Red), rgb).X_ResultType);
             Assert.Equal(GdiCommon.CompareResultType.ciSizeMismatch, GdiCommon.Compare(Filled(5, 5, Color.Red), Filled(6, 5, Color.Red)).X_ResultType);
 
             Assert.Equal(new Size(45, 38), GdiCommon.RotateImage(Filled(40, 20, Color.Red), 30).Size);
@@ -88,6 +98,14 @@ namespace Tests
             byte[] bytes = Enumerable.Range(0, hex.Length / 2).Select(i => Convert.ToByte(hex.Substring(i * 2, 2), 16)).ToArray();
             Assert.Equal(File.ReadAllBytes(image), bytes);
             Assert.False(GdiCommon.SaveImageToXML((Image)null, xml));
+            File.Delete("c:\\temp.bmp");
+            Assert.True(GdiCommon.SaveImageToXML(Filled(3, 3, Color.Red), xml));
+            doc.Load(xml);
+            hex = doc.DocumentElement.InnerText;
+            bytes = Enumerable.Range(0, hex.Length / 2).Select(i => Convert.ToByte(hex.Substring(i * 2, 2), 16)).ToArray();
+            using (Image saved = Image.FromStream(new MemoryStream(bytes)))
+                Assert.Equal(new Size(3, 3), saved.Size);
+            Assert.False(File.Exists("c:\\temp.bmp"));
             Assert.False(GdiCommon.SaveImageToXML(image, false));
 
             using (Stream stream = GdiCommon.GetBitmapByUrl(new Uri(image).AbsoluteUri))

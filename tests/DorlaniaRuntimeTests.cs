@@ -40,6 +40,8 @@ namespace Tests
 
         public int Number { get; set; }
 
+        public static string Label { get { return "target"; } }
+
         public event EventHandler Changed;
 
         public void Write(string path, string text)
@@ -153,6 +155,9 @@ namespace Tests
             Assert.Equal(9, target.Number);
             Assert.Equal(9, SetAndGetPropertyFromAssemblyClass.GetPropertyFromAssemblyUseExternalTarget(dll, type, "Number", target));
             Assert.Null(SetAndGetPropertyFromAssemblyClass.GetTypeSelfProperty(dll, "Tests.Missing"));
+            Hashtable self = SetAndGetPropertyFromAssemblyClass.GetTypeSelfProperty(dll, type);
+            Assert.Equal("target", self["Label"]);
+            Assert.False(self.ContainsKey("Name"));
 
             string dir = Host.NewFolder();
             Assert.True(CallMethodFromAssemblyClass.CallMethodFromAssembly(dll, type, "Write", new object[] { Path.Combine(dir, "a.txt"), "a" }));

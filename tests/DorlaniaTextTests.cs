@@ -46,6 +46,10 @@ namespace Tests
                 Assert.True(SelfDefinedEncrypt.DeSecStrBySelf(secret, level, "k", out plain));
                 Assert.Equal("Hello, 世界", plain);
             }
+            string longText = new string('a', 300), longSecret, longPlain;
+            Assert.True(SelfDefinedEncrypt.SecStrBySelf(longText, "1", "k", out longSecret));
+            Assert.True(SelfDefinedEncrypt.DeSecStrBySelf(longSecret, "1", "k", out longPlain));
+            Assert.Equal(longText, longPlain);
             string outPara;
             Assert.False(SelfDefinedEncrypt.SecStrBySelf("", "1", "k", out outPara));
             Assert.Equal("Error InParameters is 0 Length", SelfDefinedEncrypt.LastErrorMsg);
@@ -85,6 +89,7 @@ namespace Tests
         {
             Assert.True(Regular.IsEmail("someone@example.com"));
             Assert.False(Regular.IsEmail("someone"));
+            Assert.False(Regular.IsEmail("to: someone@example.com!"));
             Assert.False(Regular.IsEmail(null));
             Assert.True(Regular.IsValidLengthEnglishChar("abc", 1, 3));
             Assert.False(Regular.IsValidLengthEnglishChar("abcd", 1, 3));
@@ -140,6 +145,9 @@ namespace Tests
             string lang;
             Assert.True(OldSelfDefined.GetAttributeWithNodeValue(file, "name", "child", "lang", out lang));
             Assert.Equal("en", lang);
+            Assert.True(OldSelfDefined.addNodeAndAttributeWithParentNode(file, "group", "name", "nested", "lang", "de"));
+            Assert.True(OldSelfDefined.DeleteNode(file, "name", "nested"));
+            Assert.False(OldSelfDefined.checkValueExist(file, "name", "nested"));
 
             ComboBox combo = new ComboBox();
             XmlUtility.DynamicalGenForCombo(file, "item", combo);
@@ -162,13 +170,14 @@ namespace Tests
             File.WriteAllText(Path.Combine(src, "b.log"), "b");
             Directory.CreateDirectory(Path.Combine(src, "sub"));
             File.WriteAllText(Path.Combine(src, "sub", "c.log"), "c");
+            File.WriteAllText(Path.Combine(src, "sub", "d.txt"), "d");
 
             List<string> files = new List<string>();
             IO.GetFileCountInDirectory(src, files, false);
             Assert.Equal(2, files.Count);
             files.Clear();
             IO.GetFileCountInDirectory(src, files, true);
-            Assert.Equal(3, files.Count);
+            Assert.Equal(4, files.Count);
             files.Clear();
             IO.GetAllFile(src, "*.log", files);
             Assert.Equal(new[] { "b.log", "c.log" }, files.Select(Path.GetFileName).OrderBy(f => f).ToArray());
@@ -183,6 +192,7 @@ namespace Tests
             Assert.False(File.Exists(Path.Combine(patterned, "a.txt")));
             Assert.True(File.Exists(Path.Combine(patterned, "b.log")));
             Assert.True(File.Exists(Path.Combine(patterned, "sub", "c.log")));
+            Assert.False(File.Exists(Path.Combine(patterned, "sub", "d.txt")));
 
             string nowhere = Path.Combine(Host.NewFolder(), "out");
             Assert.Throws<ArgumentException>(() => IO.FileCopy(Path.Combine(src, "none"), nowhere, false));
@@ -207,7 +217,19 @@ namespace Tests
             Assert.Equal("070905Mar24", text);
             DateTime back;
             Assert.True(Self_DateTime.CreateDateTimeFromString(text, out back));
-            Assert.Equal(new DateTime(2024, 3, 7, 9, 5, 0), back);
+            Assert.Equal(new DateTime(2024, 3, 7, 9, 5, 0), back.ToUniversalTime());
+            Assert.Equal(DateTimeKind.Local, back.Kind);
+            System.Globalization.CultureInfo culture = System.Threading.Thread.CurrentThread.CurrentCulture;
+            System.Threading.Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("ar-SA");
+            try
+            {
+                Assert.True(Self_DateTime.CreateDateTimeFromString(text, out back));
+            }
+            finally
+            {
+                System.Threading.Thread.CurrentThread.CurrentCulture = culture;
+            }
+            Assert.Equal(new DateTime(2024, 3, 7, 9, 5, 0), back.ToUniversalTime());
             Assert.False(Self_DateTime.CreateDateTimeFromString("", out back));
             Assert.ThrowsAny<Exception>(() => Self_DateTime.CreateDateTimeFromString("0709", out back));
         }

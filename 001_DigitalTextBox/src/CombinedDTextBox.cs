@@ -55,7 +55,7 @@ namespace DigitalTextBox
         [Browsable(true)]
         [ReadOnly(false)]
         [Category("Velvatra_Custom")]
-        [DefaultValue("")]
+        [DefaultValue("label")]
         [DisplayName("Control Label Text")]
         public string X_LabelText
         {
@@ -75,7 +75,7 @@ namespace DigitalTextBox
 
         private double _maxValue = double.MaxValue;
 
-        [DefaultValue(0d)]
+        [DefaultValue(double.MaxValue)]
         [ReadOnly(false)]
         [Browsable(true)]
         [Category("Velvatra_Custom")]
@@ -98,7 +98,7 @@ namespace DigitalTextBox
         [Category("Velvatra_Custom")]
         [DisplayName("Control Min Value")]
         [ReadOnly(false)]
-        [DefaultValue(0d)]
+        [DefaultValue(double.MinValue)]
         public double X_MinValue
         {
             get

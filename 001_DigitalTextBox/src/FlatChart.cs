@@ -13,8 +13,11 @@ namespace DigitalTextBox
         {
             set
             {
-                // Replacing cp does not recompute MainRect.
+                // Replacing cp does not recompute MainRect; the new cp gets the positions on the next paint.
                 cp = value;
+                cp.SortedX.Clear();
+                cp.SortedY.Clear();
+                HasStoredX = HasStoredY = false;
             }
             get
             {
@@ -131,7 +134,8 @@ namespace DigitalTextBox
                         }
                         // Month/day only, e.g. "3/7".
                         tickStr = showData.Keys[i].Month + "/" + showData.Keys[i].Day;
-                        graphics.DrawString(tickStr, new Font("Arial", 9), GridText, new Point(VPointBottom.X - 10, VPointBottom.Y + 10));                      
+                        using (Font tickFont = new Font("Arial", 9))
+                            graphics.DrawString(tickStr, tickFont, GridText, new Point(VPointBottom.X - 10, VPointBottom.Y + 10));
                     }
                     HasStoredX = true;
                 }
@@ -152,8 +156,10 @@ namespace DigitalTextBox
             List<double> orderedData = GetOrderedData(showData);
             // orderedData[0] is the smallest value, drawn BasePointScale of the height up. E.g.
             // height 300, scale 0.5 and minimum 10 give 15 px per unit, so 10 lands at y 150 and
-            // 20 at y 0.
-            double maxValueAfterScale = (MainRect.Height * cp.BasePointScale) / orderedData[0];
+            // 20 at y 0. A smallest value of zero or below is measured from itself less the spread
+            // (at least 1), so it counts as positive.
+            double baseValue = orderedData[0] > 0 ? 0 : orderedData[0] - Math.Max(orderedData[orderedData.Count - 1] - orderedData[0], 1);
+            double maxValueAfterScale = (MainRect.Height * cp.BasePointScale) / (orderedData[0] - baseValue);
 
             Point currentPoint = Point.Empty;
             Point nextPoint = Point.Empty;
@@ -166,20 +172,22 @@ namespace DigitalTextBox
                     // value the loop does not run, so that label is placed from Point.Empty.
                     for (int i = 0; i < showData.Count - 1; i++)
                     {
-                        currentPoint = new Point(cp.SortedX.Values[i], MainRect.Height - (int)(showData.Values[i] * maxValueAfterScale));
+                        currentPoint = new Point(cp.SortedX.Values[i], MainRect.Height - (int)((showData.Values[i] - baseValue) * maxValueAfterScale));
                         if (HasStoredY == false)
                         {
                             // SortedY gets no entry for the last point.
                             cp.SortedY.Add(i, currentPoint.Y);                            
                         }
-                        nextPoint = new Point(cp.SortedX.Values[i + 1], MainRect.Height - (int)(showData.Values[i + 1] * maxValueAfterScale));
+                        nextPoint = new Point(cp.SortedX.Values[i + 1], MainRect.Height - (int)((showData.Values[i + 1] - baseValue) * maxValueAfterScale));
 
                         //connect points
                         graphics.DrawLine(dataLine, currentPoint, nextPoint);
                         //draw text
-                        graphics.DrawString(showData.Values[i].ToString(), new Font("Arial", 9), dataTextBrush, new Point(currentPoint.X - cp.OffsetTextOfDataX, currentPoint.Y + cp.OffsetTextOfDataY));
+                        using (Font dataFont = new Font("Arial", 9))
+                            graphics.DrawString(showData.Values[i].ToString(), dataFont, dataTextBrush, new Point(currentPoint.X - cp.OffsetTextOfDataX, currentPoint.Y + cp.OffsetTextOfDataY));
                     }
-                    graphics.DrawString(showData.Values[showData.Count - 1].ToString(), new Font("Arial", 9), dataTextBrush, new Point(nextPoint.X - cp.OffsetTextOfDataX, nextPoint.Y + cp.OffsetTextOfDataY));
+                    using (Font dataFont = new Font("Arial", 9))
+                        graphics.DrawString(showData.Values[showData.Count - 1].ToString(), dataFont, dataTextBrush, new Point(nextPoint.X - cp.OffsetTextOfDataX, nextPoint.Y + cp.OffsetTextOfDataY));
                     HasStoredY = true;
                 }
             }
@@ -201,7 +209,8 @@ namespace DigitalTextBox
         private void DrawBG(Graphics graphics)
         {
             // Only MainRect is filled, so the margins keep the control's background.
-            graphics.FillRectangle(new SolidBrush(cp.OuterBorderBgColor), MainRect);
+            using (SolidBrush bgBrush = new SolidBrush(cp.OuterBorderBgColor))
+                graphics.FillRectangle(bgBrush, MainRect);
         }
     }
 }

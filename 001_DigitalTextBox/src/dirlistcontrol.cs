@@ -688,11 +688,11 @@ namespace DigitalTextBox
             }
 
             // Clearing gets ShowDirInfoByPath past its already-loaded check, so the folder is
-            // re-read on every selection. The local root is kept because its Name is not a path
-            // and LoadDirInfo builds its children.
+            // re-read on every selection. The local and network roots are kept because their
+            // Names are not paths and LoadDirInfo builds their children.
             if (this.treeView1.SelectedNode.Nodes.Count != 0)
             {
-                if (this.treeView1.SelectedNode.Text != localNodeName)
+                if (this.treeView1.SelectedNode.Text != localNodeName && this.treeView1.SelectedNode.Text != networkNodeName)
                 {
                     this.treeView1.SelectedNode.Nodes.Clear();
                 }

@@ -207,9 +207,9 @@ namespace DALVORIX
         public bool IsOverridingWindowsChrome { get; set; }
 
         /// <summary>
-        /// The first close is cancelled and the close animation runs. When it ends, _forceClose
-        /// lets the second Close through. DialogResult is saved first so the second close can
-        /// report it.
+        /// With an animation, the first close is cancelled and the close animation runs. When it
+        /// ends, _forceClose lets the second Close through. DialogResult is saved first so the
+        /// second close can report it.
         /// </summary>
         protected override void OnClosing(CancelEventArgs e)
         {
@@ -220,9 +220,9 @@ namespace DALVORIX
                 this.myResult = this.DialogResult;
                 if (!this._forceClose)
                 {
-                    e.Cancel = true;
                     if (this.animation != null)
                     {
+                        e.Cancel = true;
                         this.animation.AnimationEndedEvent += (m, n) =>
                         {
                             try

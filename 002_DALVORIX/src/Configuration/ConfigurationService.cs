@@ -103,9 +103,9 @@ namespace DALVORIX.Configuration
                 {
                     Directory.CreateDirectory(ConfigurationPath);
                 }
-                // File.Create truncates any existing file. If writing stops midway, Load later
-                // hits the XmlException and keeps only what it read before it.
-                using (FileStream fs = File.Create(ConfigurationFileName))
+                // The document is built in memory and written only when complete, so a failure
+                // while building it leaves the earlier file as it was.
+                using (MemoryStream fs = new MemoryStream())
                 {
                     XmlWriterSettings settings = new XmlWriterSettings();
                     settings.Indent = true;
@@ -122,7 +122,8 @@ namespace DALVORIX.Configuration
                         {
                             // Every entry must be a ConfigurationObject; another
                             // IConfigurationObject stored through the setter makes the cast throw
-                            // InvalidCastException, which is not caught here.
+                            // InvalidCastException, which is not caught here and reaches the caller
+                            // before the file is touched.
                             writer.WriteStartElement("ConfigurationObject");
                             writer.WriteAttributeString("Name", key);
                             ((ConfigurationObject)this.configurations[key]).Save(writer);
@@ -137,6 +138,7 @@ namespace DALVORIX.Configuration
                             ((IDisposable)writer).Dispose();
                         }
                     }
+                    File.WriteAllBytes(ConfigurationFileName, fs.ToArray());
                 }  
             }
             catch (UnauthorizedAccessException)

@@ -45,8 +45,8 @@ namespace DALVORIX.DialogAnimations
                 }
             };            
             RotateTransform rotateTransform = new RotateTransform();
-            rotateTransform.CenterX = (HostedElement.Left + (HostedElement.ActualWidth / 2.0)) * HostedElement.ActualWidth;
-            rotateTransform.CenterY = (HostedElement.Top + (HostedElement.Height / 2)) * HostedElement.ActualHeight;//动画轴上转换
+            rotateTransform.CenterX = HostedElement.ActualWidth / 2.0;
+            rotateTransform.CenterY = HostedElement.ActualHeight / 2.0;//动画轴上转换
             // Replaces any RenderTransform the window already had, on every call.
             HostedElement.RenderTransform = rotateTransform;
           
@@ -82,8 +82,8 @@ namespace DALVORIX.DialogAnimations
                 }
             };            
             RotateTransform rotateTransform = new RotateTransform();
-            rotateTransform.CenterX = (HostedElement.Left + (HostedElement.ActualWidth / 2.0)) * HostedElement.ActualWidth;
-            rotateTransform.CenterY = (HostedElement.Top + (HostedElement.Height / 2)) * HostedElement.ActualHeight;//动画轴上转换
+            rotateTransform.CenterX = HostedElement.ActualWidth / 2.0;
+            rotateTransform.CenterY = HostedElement.ActualHeight / 2.0;//动画轴上转换
             HostedElement.RenderTransform = rotateTransform;
           
             Storyboard.SetTarget(rotateAnimation, rotateTransform);

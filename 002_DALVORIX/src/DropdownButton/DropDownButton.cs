@@ -152,9 +152,8 @@ namespace DALVORIX.DropdownButton
         public DropDownButton()
         {
             #region 注册命令执行事件
-            // Class-level binding: DoDropCommand raised on any DropDownButton reaches
-            // ExpandContext and CanExpandContext.
-            CommandManager.RegisterClassCommandBinding(typeof(DropDownButton), new CommandBinding(DoDropCommand, ExpandContext, CanExpandContext));
+            // Each button binds DoDropCommand to its own ExpandContext and CanExpandContext.
+            this.CommandBindings.Add(new CommandBinding(DoDropCommand, ExpandContext, CanExpandContext));
             #endregion
         }
 

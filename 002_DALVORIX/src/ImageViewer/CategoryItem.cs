@@ -43,6 +43,7 @@ namespace DALVORIX.ImageViewer
                     categoryChildren = null;
                     contentChildren = null;
                     allContents = null;
+                    searchResult = null;
                 }
             }
         }

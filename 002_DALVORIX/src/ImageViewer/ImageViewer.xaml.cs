@@ -23,7 +23,7 @@ namespace DALVORIX.ImageViewer
             DependencyProperty.Register("RootPath", typeof(string), typeof(ImageViewer), new PropertyMetadata(""));
 
         public static readonly DependencyProperty SelectedItemBackgroundBrushProperty =
-            DependencyProperty.Register("SelectedItemBackgroundBrush", typeof(Brush), typeof(ListBox),new PropertyMetadata( new SolidColorBrush(Colors.Yellow)));
+            DependencyProperty.Register("SelectedItemBackgroundBrush", typeof(Brush), typeof(ImageViewer),new PropertyMetadata( new SolidColorBrush(Colors.Yellow)));
         
         public static readonly DependencyProperty StartPathProperty =
             DependencyProperty.Register("StartPath", typeof(string), typeof(ImageViewer), new PropertyMetadata(""));

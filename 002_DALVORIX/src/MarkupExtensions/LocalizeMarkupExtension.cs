@@ -13,7 +13,8 @@ namespace DALVORIX.MarkupExtensions
     public class LocalizeMarkupExtension : MarkupExtension
     {
         string key;
-        DependencyObject targetObject;
+        // Held weakly, so the static CultureChanged event does not keep a closed view alive.
+        System.WeakReference targetObject;
         DependencyProperty targetProperty;
 
         /// <summary>
@@ -25,9 +26,10 @@ namespace DALVORIX.MarkupExtensions
             this.key = key;
             Translator.CultureChanged += delegate
                 {
-                    if (targetObject != null && targetProperty != null)
+                    DependencyObject target = targetObject == null ? null : targetObject.Target as DependencyObject;
+                    if (target != null && targetProperty != null)
                     {
-                        targetObject.SetValue(targetProperty, Translator.MyResManager.GetObject(key));
+                        target.SetValue(targetProperty, Translator.MyResManager.GetObject(key));
                     }
                 };
         }
@@ -35,7 +37,7 @@ namespace DALVORIX.MarkupExtensions
         public override object ProvideValue(System.IServiceProvider serviceProvider)
         {
             var pvt = (IProvideValueTarget)serviceProvider.GetService(typeof(IProvideValueTarget));
-            targetObject = pvt.TargetObject as DependencyObject;
+            targetObject = new System.WeakReference(pvt.TargetObject as DependencyObject);
             // If the target is not a dependency property, these fields stay null and that target
             // keeps its first text after a culture change.
             targetProperty = pvt.TargetProperty as DependencyProperty;

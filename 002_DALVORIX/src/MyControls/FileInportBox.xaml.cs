@@ -120,6 +120,7 @@ namespace DALVORIX.MyControls
             {
                 OpenFileDialog dlg = new OpenFileDialog();
                 dlg.Filter = this.X_OpenFileDialogFilter;
+                dlg.Title = this.X_OpenFileDialogTitle;
                 if ((bool)dlg.ShowDialog() == true)
                 {
                     filePath = dlg.FileName;
@@ -129,6 +130,7 @@ namespace DALVORIX.MyControls
             {
                 SaveFileDialog dlg = new SaveFileDialog();
                 dlg.Filter = this.X_OpenFileDialogFilter;
+                dlg.Title = this.X_OpenFileDialogTitle;
                 if (dlg.ShowDialog() == true)
                 {
                     filePath = dlg.FileName;

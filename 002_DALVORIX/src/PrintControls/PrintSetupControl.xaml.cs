@@ -47,6 +47,7 @@ namespace DALVORIX.PrintControls
         private void PrintSetupControl_Loaded(object sender, RoutedEventArgs e)
         {
             // Set printer list.
+            cmbPrinterList.Items.Clear();
             Utility.GetPrinterList().ForEach(item =>
             {
                 cmbPrinterList.Items.Add(item);

@@ -37,7 +37,9 @@ namespace DORLANIA.CLR
                 version = (string)subrkey.GetValue("Version");
                 clrversionlist.Add(reviewname + ((version != null) ? " (" + version + ")" : ""));
               }
+              subrkey.Close();
              }
+                rkey.Close();
                 return clrversionlist;
         }
         /// <summary>

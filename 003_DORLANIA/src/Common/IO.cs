@@ -154,9 +154,7 @@ namespace DORLANIA.Common
                 foreach (DirectoryInfo subDir in objDirs)
                 {
                     objFileName = System.IO.Path.Combine(DestDir, subDir.Name);
-                    // Subfolders go through the overload without a pattern, so below the top level
-                    // every file is copied.
-                    FileCopy(subDir.FullName, objFileName, Recursive);
+                    FileCopy(subDir.FullName, objFileName, Recursive, withPattern, patternName);
                 }
                 
                 objDirs = null;

@@ -39,15 +39,15 @@ namespace DORLANIA.Common
         /// </summary>
         public static System.Drawing.Image ConvertToImageFromByteArray(byte[] myByteArray)
         {
-            using (MemoryStream ms = new MemoryStream(myByteArray, 0, myByteArray.Length))
-            {
-                ms.Write(myByteArray, 0, myByteArray.Length);
-                //Write the Byte array into MemoryStream
-                System.Drawing.Image returnImage = System.Drawing.Image.FromStream(ms, true);
-                //Convert Byte[] To Image
+            // The image reads from the stream for as long as it lives, so the stream stays open.
+            MemoryStream ms = new MemoryStream(myByteArray, 0, myByteArray.Length);
+            ms.Write(myByteArray, 0, myByteArray.Length);
+            ms.Position = 0;
+            //Write the Byte array into MemoryStream
+            System.Drawing.Image returnImage = System.Drawing.Image.FromStream(ms, true);
+            //Convert Byte[] To Image
 
-                return returnImage;
-            }
+            return returnImage;
         }
 
         /// <summary>
@@ -87,9 +87,9 @@ namespace DORLANIA.Common
         public static Bitmap GetAdjustThumbnail(Bitmap bitmap, int thumbWidth, int thumbHeight)
         {
 
-            Bitmap bitmapRev = new Bitmap(thumbWidth, thumbHeight);
             if (bitmap == null)
                 return null;
+            Bitmap bitmapRev = new Bitmap(thumbWidth, thumbHeight);
 
             using (Graphics graphics = Graphics.FromImage(bitmapRev))
             {
@@ -97,7 +97,7 @@ namespace DORLANIA.Common
                 int height = 0;
                 int srcWidth = bitmap.Width;
                 int tempHeight = bitmap.Height;
-                if (srcWidth> tempHeight)
+                if (srcWidth * thumbHeight > tempHeight * thumbWidth)
                 {
                     height = tempHeight * thumbWidth / srcWidth;
                     width = thumbWidth;
@@ -129,9 +129,9 @@ namespace DORLANIA.Common
         public static Image GetAdjustThumbnailEx(Image bitmap, int thumbWidth, int thumbHeight)
         {
 
-            Bitmap bitmapRev = new Bitmap(thumbWidth, thumbHeight);
             if (bitmap == null)
                 return null;
+            Bitmap bitmapRev = new Bitmap(thumbWidth, thumbHeight);
 
             using (Graphics graphics = Graphics.FromImage(bitmapRev))
             {
@@ -139,7 +139,7 @@ namespace DORLANIA.Common
                 int height = 0;
                 int srcWidth = bitmap.Width;
                 int srcHeight = bitmap.Height;
-                if (srcWidth > srcHeight)
+                if (srcWidth * thumbHeight > srcHeight * thumbWidth)
                 {
                     height = srcHeight * thumbWidth / srcWidth;
                     width = thumbWidth;

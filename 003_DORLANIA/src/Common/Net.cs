@@ -19,6 +19,7 @@ namespace DORLANIA.Common
 
             p.StartInfo.Arguments = "start " + QuoteArgument(serviceName);
             p.Start();
+            p.Close();
 
         }
 
@@ -35,6 +36,7 @@ namespace DORLANIA.Common
 
             p.StartInfo.Arguments = "stop " + QuoteArgument(serviceName);
             p.Start();
+            p.Close();
 
         }
 

@@ -65,7 +65,7 @@ namespace DORLANIA.Common
                 resultCreateFromCommand = resultCreateFromCommand + NATOStyleTime.Substring(2, 2) + ":" + NATOStyleTime.Substring(4, 2) + ":00 " + NATOStyleTime.Substring(6, 3) + "   " + NATOStyleTime.Substring(0, 2) + ", 20" + NATOStyleTime.Substring(9, 2);
 
                 //替换标准代码，形成标准时间格式！
-                resultDateTime = DateTime.Parse(resultCreateFromCommand, System.Globalization.CultureInfo.CurrentCulture);
+                resultDateTime = DateTime.Parse(resultCreateFromCommand, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AssumeUniversal);
                 return true;
             }
             catch (Exception exc)

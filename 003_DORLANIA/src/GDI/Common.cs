@@ -39,7 +39,7 @@ namespace DORLANIA.GDI
         /// <param name="dpi">DPI</param>
         public static float PixelToMetirc(float pixel, float dpi)
         {
-            return (int) ((float) pixel*25.4f/(float) dpi);
+            return (float) pixel*25.4f/(float) dpi;
         }
 
         /// <summary>
@@ -96,7 +96,7 @@ namespace DORLANIA.GDI
 
                     ofd.Title = "Please select your image file";
                     ofd.Filter =
-                        "jpg(*.jpg)|*.jpg|bitmap(*.bmp)|*.bmp|tiff(*.tif)|*.tiff|png(*.png)|*.png|gif(*.gif)|*.gif|ico(*.ico)|*.ico|All Files(*.*)|*.*";
+                        "jpg(*.jpg)|*.jpg|bitmap(*.bmp)|*.bmp|tiff(*.tif)|*.tif;*.tiff|png(*.png)|*.png|gif(*.gif)|*.gif|ico(*.ico)|*.ico|All Files(*.*)|*.*";
                     ofd.InitialDirectory = AppDomain.CurrentDomain.SetupInformation.ApplicationBase;
                     if (ofd.ShowDialog() == DialogResult.OK)
                         return ofd.FileName;
@@ -121,7 +121,7 @@ namespace DORLANIA.GDI
                 sfd.RestoreDirectory = true;
                 sfd.Title = title;
                 sfd.Filter =
-                    "All Files(*.*)|*.*|bitmap(*.bmp)|*.bmp|jpg(*.jpg)|*.jpg|tiff(*.tif)|*.tiff|png(*.png)|*.png|gif(*.gif)|*.gif|ico(*.ico)|*.ico";
+                    "All Files(*.*)|*.*|bitmap(*.bmp)|*.bmp|jpg(*.jpg)|*.jpg|tiff(*.tif)|*.tif;*.tiff|png(*.png)|*.png|gif(*.gif)|*.gif|ico(*.ico)|*.ico";
 
                 if (sfd.ShowDialog() == DialogResult.OK)
                     return sfd.FileName;
@@ -146,7 +146,7 @@ namespace DORLANIA.GDI
                     sfd.RestoreDirectory = true;
                     sfd.Title = "Please input your saved file name";
                     sfd.Filter =
-                        "All Files(*.*)|*.*|bitmap(*.bmp)|*.bmp|jpg(*.jpg)|*.jpg|tiff(*.tif)|*.tiff|png(*.png)|*.png|gif(*.gif)|*.gif|ico(*.ico)|*.ico";
+                        "All Files(*.*)|*.*|bitmap(*.bmp)|*.bmp|jpg(*.jpg)|*.jpg|tiff(*.tif)|*.tif;*.tiff|png(*.png)|*.png|gif(*.gif)|*.gif|ico(*.ico)|*.ico";
 
                     if (sfd.ShowDialog() == DialogResult.OK)
                         return sfd.FileName;
@@ -224,23 +224,18 @@ namespace DORLANIA.GDI
                 aResult.X_ResultType = CompareResultType.ciSizeMismatch;
             else
             {
-                ImageConverter ic = new ImageConverter();
-                Byte[] byte1 = new Byte[1];
-                byte1 = (Byte[]) ic.ConvertTo(bmp1, byte1.GetType());
-                Byte[] byte2 = new Byte[1];
-                byte2 = (Byte[]) ic.ConvertTo(bmp2, byte2.GetType());
-                SHA256Managed dUsSHA = new SHA256Managed();
-                Byte[] result1 = dUsSHA.ComputeHash(byte1);
-                Byte[] result2 = dUsSHA.ComputeHash(byte2);
-                for (int i = 0; i < result1.Length && i < result2.Length; i++)
-                {
-                    if (result1[i] != result2[i])
+                for (int y = 0; y < bmp1.Height; y++)
+                    for (int x = 0; x < bmp1.Width; x++)
                     {
-                        aResult.X_ResultType = CompareResultType.ciPixelMismatch;
-                        aResult.X_SrcValue.Add(result1[i].ToString());
-                        aResult.X_DestValue.Add(result2[i].ToString());
+                        int argb1 = bmp1.GetPixel(x, y).ToArgb();
+                        int argb2 = bmp2.GetPixel(x, y).ToArgb();
+                        if (argb1 != argb2)
+                        {
+                            aResult.X_ResultType = CompareResultType.ciPixelMismatch;
+                            aResult.X_SrcValue.Add(argb1.ToString("X8"));
+                            aResult.X_DestValue.Add(argb2.ToString("X8"));
+                        }
                     }
-                }
             }
 
             return aResult;
@@ -295,9 +290,12 @@ namespace DORLANIA.GDI
 
                         MessageBox.Show("Save OK");
                     }
+                    else
+                        return false;
                 }
                 catch (Exception ex)
                 {
+                    if (xw != null) xw.Close();
                     throw ex;
                 }
             }
@@ -334,6 +332,7 @@ namespace DORLANIA.GDI
             }
             catch (Exception ex)
             {
+                if (xw != null) xw.Close();
                 throw ex;
             }
             return true;
@@ -352,7 +351,7 @@ namespace DORLANIA.GDI
                 xw.WriteStartElement("jpeg");
                 xw.WriteAttributeString("FileName", "image");
 
-                string s = "c:\\temp.bmp";
+                string s = Path.GetTempFileName();
                 image.Save(s);
                 FileInfo fi = new FileInfo(s);
 
@@ -363,6 +362,7 @@ namespace DORLANIA.GDI
                 BinaryReader br = new BinaryReader(fs);
                 buff = br.ReadBytes(lenFile);
                 br.Close();
+                File.Delete(s);
 
                 xw.WriteBinHex(buff, 0, lenFile);
 
@@ -372,6 +372,7 @@ namespace DORLANIA.GDI
             }
             catch (Exception ex)
             {
+                if (xw != null) xw.Close();
                 throw ex;
             }
             return true;

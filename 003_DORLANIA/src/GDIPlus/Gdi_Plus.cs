@@ -224,6 +224,7 @@ namespace DORLANIA.GDIPlus
                     this.m_control.MouseDown -= this.ctl_MouseDown;
                     this.m_control.MouseMove -= this.ctl_MouseMove;
                     this.m_control.MouseUp -= this.ctl_MouseUp;
+                    this.m_control.LostFocus -= this.m_control_LostFocus;
                     this.m_control = null;
                 }
                 this.m_control = (Control)sender;
@@ -255,7 +256,15 @@ namespace DORLANIA.GDIPlus
             public void Remove()
             {
                 this.HideHandles();
-                this.m_control.Cursor = this.oldCursor;
+                if (this.m_control != null)
+                {
+                    this.m_control.Cursor = this.oldCursor;
+                    this.m_control.MouseDown -= this.ctl_MouseDown;
+                    this.m_control.MouseMove -= this.ctl_MouseMove;
+                    this.m_control.MouseUp -= this.ctl_MouseUp;
+                    this.m_control.LostFocus -= this.m_control_LostFocus;
+                    this.m_control = null;
+                }
             }
 
             private void ShowHandles()

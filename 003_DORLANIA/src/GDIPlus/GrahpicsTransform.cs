@@ -21,14 +21,15 @@ namespace DORLANIA.GDIPlus
 
         public static Size TransForm(Graphics graphics, System.Drawing.Drawing2D.CoordinateSpace dest, System.Drawing.Drawing2D.CoordinateSpace src, Size size)
         {
-            // The size is transformed as a point, so any translation in the transform is added
-            // too: an offset of 10 turns 5x5 into 15x15.
+            // The size is rebuilt from the transformed origin and corner, so a translation in the
+            // transform cancels out.
             Point[] points = new Point[]
 			{
+				new Point(0, 0),
 				new Point(size)
 			};
             graphics.TransformPoints(dest, src, points);
-            return new Size(points[0]);
+            return new Size(points[1].X - points[0].X, points[1].Y - points[0].Y);
         }
 
         public static Point TransForm(Graphics graphics, System.Drawing.Drawing2D.CoordinateSpace dest, System.Drawing.Drawing2D.CoordinateSpace src, Point pt)

@@ -8,8 +8,7 @@ namespace DORLANIA.RegularCommand
         public static bool IsEmail(string email)
         {      
             if (email == null || email.Length == 0) return false;
-            // The pattern has no ^ or $, so any string containing an address-shaped part passes.
-            return Regex.IsMatch(email, @"\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*");
+            return Regex.IsMatch(email, @"^\w+([-+.]\w+)*@\w+([-.]\w+)*\.\w+([-.]\w+)*$");
         }
 
         /// <summary>

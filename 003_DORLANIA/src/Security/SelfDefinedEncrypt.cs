@@ -49,7 +49,7 @@ namespace DORLANIA.Security
                         {
                             int add = 0;
                             add = (i + 1) * (i + 1);
-                            charArray1[i] = checked((char)(charArray1[i] + add));
+                            charArray1[i] = unchecked((char)(charArray1[i] + add));
 
                             outPara += charArray1[i].ToString();
                         }
@@ -65,7 +65,7 @@ namespace DORLANIA.Security
                             int add = 0;
                             int sKeyAdd = sKey.ToCharArray(0, 1)[0];
                             add = (i + sKeyAdd);
-                            charArray2[i] = checked((char)(charArray2[i] + add * add));
+                            charArray2[i] = unchecked((char)(charArray2[i] + add * add));
 
                             outPara += charArray2[i].ToString();
                         }
@@ -89,7 +89,9 @@ namespace DORLANIA.Security
                     }
 
                     break;
-
+                default:
+                    lastErrorMsg = "Error Unknown secLevel " + secLevel;
+                    return false;
             }
             return true;
         }
@@ -122,7 +124,7 @@ namespace DORLANIA.Security
                         {
                             int add = 0;
                             add = (i + 1) * (i + 1);
-                            charArray1[i] = checked((char)(charArray1[i] - add));
+                            charArray1[i] = unchecked((char)(charArray1[i] - add));
 
                             outPara += charArray1[i].ToString();
                         }
@@ -138,7 +140,7 @@ namespace DORLANIA.Security
                             int add = 0;
                             int sKeyAdd = sKey.ToCharArray(0, 1)[0];
                             add = (i + sKeyAdd);
-                            charArray2[i] = checked((char)(charArray2[i] - add * add));
+                            charArray2[i] = unchecked((char)(charArray2[i] - add * add));
 
                             outPara += charArray2[i].ToString();
                         }
@@ -161,7 +163,9 @@ namespace DORLANIA.Security
                     }
 
                     break;
-
+                default:
+                    lastErrorMsg = "Error Unknown secLevel " + secLevel;
+                    return false;
             }
 
             return true;

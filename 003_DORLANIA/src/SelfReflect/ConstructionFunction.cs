@@ -99,7 +99,7 @@ namespace DORLANIA.SelfReflect
                 // Win32Exception when the process cannot be read.
                 foreach (ProcessModule item in processForLooking.Modules)
                 {
-                    if (item != processForLooking.MainModule)
+                    if (item.BaseAddress != processForLooking.MainModule.BaseAddress)
                     {
                         // 用来判断传入的filename是否是有效的Assembly，可以判断非CLR的文件
                         if (IsAssembly(item.FileName))
@@ -127,7 +127,7 @@ namespace DORLANIA.SelfReflect
                 Process processForLooking = Process.GetProcessById(processId);
                 foreach (ProcessModule item in processForLooking.Modules)
                 {
-                    if (item != processForLooking.MainModule)
+                    if (item.BaseAddress != processForLooking.MainModule.BaseAddress)
                     {
                         //用来判断传入的filename是否是有效的Assembly，可以判断非CLR的文件
                         if (IsAssembly(item.FileName))

@@ -63,7 +63,7 @@ namespace DORLANIA.SelfReflect
             }
             else
             {
-                typeRet = assemblyRet.GetType();
+                typeRet = assemblyRet.GetType(detailType);
             }
 
 
@@ -73,14 +73,14 @@ namespace DORLANIA.SelfReflect
             }
 
             //取得调用类的属性
-            PropertyInfo[] propertyInfoArray = typeRet.GetType().GetProperties();
+            PropertyInfo[] propertyInfoArray = typeRet.GetProperties();
 
             Object obj;
             foreach (PropertyInfo propertyInfo in propertyInfoArray)
             {
                 try
                 {
-                    obj = typeRet.GetType().InvokeMember(propertyInfo.Name, BindingFlags.GetProperty, null, typeRet, null);//调用函数
+                    obj = typeRet.InvokeMember(propertyInfo.Name, BindingFlags.GetProperty, null, typeRet, null);//调用函数
                     hashRet.Add(propertyInfo.Name, obj.ToString());
 
                 }

@@ -12,8 +12,8 @@ namespace DORLANIA.Sqlce
         public static string GetCeVersion(string strFileName)
         {
             string Version = "Unknown";
-            FileStream file = new FileStream(strFileName, FileMode.Open);
-            BinaryReader br = new BinaryReader(file);
+            using FileStream file = new FileStream(strFileName, FileMode.Open);
+            using BinaryReader br = new BinaryReader(file);
             //it must be this value, layout file byte
             file.Seek(16, SeekOrigin.Begin);
             int temp5 = br.ReadInt32();

@@ -90,9 +90,9 @@ namespace DORLANIA.Xml
                     //travel Nodes to find attribute.
                     for (int i = parentNodes.Count - 1; i >= 0; i--)
                     {
-                        if (parentNodes[i].Attributes[parentAttName].Value == parentAttValue)
+                        if (parentNodes[i].Attributes[parentAttName]?.Value == parentAttValue)
                         {
-                            xmldoc.DocumentElement.RemoveChild(parentNodes[i]);
+                            parentNodes[i].ParentNode.RemoveChild(parentNodes[i]);
                         }
                     }//foreach
 
@@ -125,7 +125,7 @@ namespace DORLANIA.Xml
                     for (int i = nodes.Count - 1; i >= 0; i--)
                     {
                         if (nodes[i].InnerText == nodeInnerText)
-                            xmldoc.DocumentElement.RemoveChild(nodes[i]);
+                            nodes[i].ParentNode.RemoveChild(nodes[i]);
                     }
 
                     xmldoc.Save(filename);
@@ -309,7 +309,7 @@ namespace DORLANIA.Xml
 
                     for (int i = 0; i < parentNodes.Count; i++)
                     {
-                        if (parentNodes[i].Attributes[parentAttName].Value == parentAttValue)
+                        if (parentNodes[i].Attributes[parentAttName]?.Value == parentAttValue)
                         {
                             for (int j = 0; j < parentNodes[i].ChildNodes.Count; j++)
                             {
@@ -365,7 +365,7 @@ namespace DORLANIA.Xml
 
                     for (int i = 0; i < parentNodes.Count; i++)
                     {
-                        if (parentNodes[i].Attributes[parentAttName].Value == parentAttValue)
+                        if (parentNodes[i].Attributes[parentAttName]?.Value == parentAttValue)
                         {
                             for (int j = 0; j < parentNodes[i].ChildNodes.Count; j++)
                             {
@@ -544,10 +544,10 @@ namespace DORLANIA.Xml
                     return false;
                 XmlDocument xo = new XmlDocument();
                 xo.XmlResolver = null;
-                xo.Load(filename);
 
                 try
                 {
+                    xo.Load(filename);
                     XmlNodeList nodes = xo.GetElementsByTagName(objName);
                     string[] inNodes = new string[nodes.Count];
                     for (int i = 0; i < nodes.Count; i++)
@@ -573,10 +573,10 @@ namespace DORLANIA.Xml
                     return false;
                 XmlDocument xo = new XmlDocument();
                 xo.XmlResolver = null;
-                xo.Load(filename);
 
                 try
                 {
+                    xo.Load(filename);
                     XmlNodeList nodes = xo.GetElementsByTagName(objName);
                     tmpStr = nodes[position].InnerText;
                     result = tmpStr;

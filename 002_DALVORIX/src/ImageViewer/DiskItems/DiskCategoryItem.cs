@@ -116,9 +116,8 @@ namespace DALVORIX.ImageViewer.DiskItems
                     var dir = new System.IO.DirectoryInfo(Path);
                     foreach (var searchPattern in GetAllFileType())
                     {
-                        // AllDirectories walks the whole subtree. On the first exception the walk
-                        // stops, and the files collected before it are kept.
-                        foreach (var file in dir.GetFiles(searchPattern, System.IO.SearchOption.AllDirectories))
+                        // The whole subtree is walked; a folder that cannot be read is skipped.
+                        foreach (var file in GetReadableFiles(dir, searchPattern))
                         {
                             var t = new DiskImageItem();
                             t.Parent = this;
@@ -133,6 +132,27 @@ namespace DALVORIX.ImageViewer.DiskItems
             {
             }
             return result;
+        }
+
+        /// <summary>
+        /// Files matching the pattern in the folder and its subfolders, leaving out the folders
+        /// that cannot be read.
+        /// </summary>
+        static System.Collections.Generic.List<FileInfo> GetReadableFiles(DirectoryInfo dir, string searchPattern)
+        {
+            var files = new System.Collections.Generic.List<FileInfo>();
+            try
+            {
+                files.AddRange(dir.GetFiles(searchPattern));
+                foreach (var subDir in dir.GetDirectories())
+                {
+                    files.AddRange(GetReadableFiles(subDir, searchPattern));
+                }
+            }
+            catch (UnauthorizedAccessException)
+            {
+            }
+            return files;
         }
 
         public override ObservableCollection<ContentItem> BuildSearchResultOverride()

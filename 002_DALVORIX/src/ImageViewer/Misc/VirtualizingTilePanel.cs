@@ -125,6 +125,8 @@ namespace DALVORIX.ImageViewer.Misc
                                 ( sizeGiven.Height - nTileCountPerRowColumn * ItemHeight ) /
                                 ( 1 + nTileCountPerRowColumn );
                         }
+                        // Placement puts one spacing before each column and after the last.
+                        vert_gap_total = this.CachedSpacing;
 
                         // A partly filled last line still counts as a whole line.
                         int nExtraTilesCount = nDataItemCount % nTileCountPerRowColumn;
@@ -168,6 +170,7 @@ namespace DALVORIX.ImageViewer.Misc
                                 ( sizeGiven.Width - nTileCountPerRowColumn * ItemWidth ) /
                                 ( 1 + nTileCountPerRowColumn );
                         }
+                        horz_gap_total = this.CachedSpacing;
 
                         int nExtraTilesCount = nDataItemCount % nTileCountPerRowColumn;
                         int nRowColumnCount = nDataItemCount / nTileCountPerRowColumn;

@@ -37,8 +37,8 @@ namespace DALVORIX.DropdownButton
         {
             #region DoDropCommand 注册
 
-            // One static command shared by all DropDownButton instances; the class binding below
-            // routes it to ExpandContext.
+            // One static command shared by all DropDownButton instances; each instance's binding
+            // routes it to that instance's ExpandContext.
             DoDropCommand = new RoutedCommand("DoDropCommand", typeof(DropDownButton));
 
             #endregion

@@ -13,7 +13,8 @@ namespace DigitalTextBox
         {
             set
             {
-                // Replacing cp does not recompute MainRect; the new cp gets the positions on the next paint.
+                // Replacing cp does not recompute MainRect; the new cp gets the positions on the
+                // next paint.
                 cp = value;
                 cp.SortedX.Clear();
                 cp.SortedY.Clear();

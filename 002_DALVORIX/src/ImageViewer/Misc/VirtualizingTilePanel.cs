@@ -91,8 +91,8 @@ namespace DALVORIX.ImageViewer.Misc
         /// <summary>
         /// Returns the extent and caches tiles per line and the line count. With width 530 and
         /// ItemWidth 100 there are 5 tiles per row and spacing is (530 - 500) / 6 = 5. For 23 items
-        /// that gives 4 full rows plus 3 extra, so 5 rows and a height of 500, which is then raised
-        /// to the available height if that is larger.
+        /// that gives 4 full rows plus 3 extra, so 5 rows and a height of 500 plus 6 spacings, 530,
+        /// which is then raised to the available height if that is larger.
         /// </summary>
         protected Size InternalCalcRowColumnCount( Size sizeGiven )
         {

@@ -118,6 +118,7 @@ namespace DigitalTextBox
             using (Brush GridText = new SolidBrush(cp.GridTextColor))
             {
                 using (Pen BorderPen = new Pen(cp.BgGridLineColor))
+                using (Font tickFont = new Font("Arial", 9))
                 {
                     for (int i = 0; i < showData.Count; i++)
                     {
@@ -135,8 +136,7 @@ namespace DigitalTextBox
                         }
                         // Month/day only, e.g. "3/7".
                         tickStr = showData.Keys[i].Month + "/" + showData.Keys[i].Day;
-                        using (Font tickFont = new Font("Arial", 9))
-                            graphics.DrawString(tickStr, tickFont, GridText, new Point(VPointBottom.X - 10, VPointBottom.Y + 10));
+                        graphics.DrawString(tickStr, tickFont, GridText, new Point(VPointBottom.X - 10, VPointBottom.Y + 10));
                     }
                     HasStoredX = true;
                 }
@@ -168,6 +168,7 @@ namespace DigitalTextBox
             using (Brush dataTextBrush = new SolidBrush(cp.DataTextForeColor))
             {
                 using (Pen dataLine = new Pen(cp.DataLineForeColor))
+                using (Font dataFont = new Font("Arial", 9))
                 {
                     // Draws Count-1 segments, and the last label is drawn after the loop. With one
                     // value the loop does not run, so that label is placed from Point.Empty.
@@ -184,11 +185,9 @@ namespace DigitalTextBox
                         //connect points
                         graphics.DrawLine(dataLine, currentPoint, nextPoint);
                         //draw text
-                        using (Font dataFont = new Font("Arial", 9))
-                            graphics.DrawString(showData.Values[i].ToString(), dataFont, dataTextBrush, new Point(currentPoint.X - cp.OffsetTextOfDataX, currentPoint.Y + cp.OffsetTextOfDataY));
+                        graphics.DrawString(showData.Values[i].ToString(), dataFont, dataTextBrush, new Point(currentPoint.X - cp.OffsetTextOfDataX, currentPoint.Y + cp.OffsetTextOfDataY));
                     }
-                    using (Font dataFont = new Font("Arial", 9))
-                        graphics.DrawString(showData.Values[showData.Count - 1].ToString(), dataFont, dataTextBrush, new Point(nextPoint.X - cp.OffsetTextOfDataX, nextPoint.Y + cp.OffsetTextOfDataY));
+                    graphics.DrawString(showData.Values[showData.Count - 1].ToString(), dataFont, dataTextBrush, new Point(nextPoint.X - cp.OffsetTextOfDataX, nextPoint.Y + cp.OffsetTextOfDataY));
                     HasStoredY = true;
                 }
             }

@@ -13,9 +13,9 @@ namespace DORLANIA.Common
             HEX = "0123456789ABCDEF";
             s_powsOf2 = new int[25];
             s_powsOf2[0] = 1;
-            for (int num1 = 1; num1 < s_powsOf2.Length; num1 = checked(num1 + 1))
+            for (int i = 1; i < s_powsOf2.Length; i++)
             {
-                s_powsOf2[num1] = checked(s_powsOf2[num1 - 1] * 2);
+                s_powsOf2[i] = s_powsOf2[i - 1] * 2;
             }
         }
 
@@ -25,43 +25,43 @@ namespace DORLANIA.Common
             {
                 throw new ArgumentException("start");
             }
-            if (((length < 0) || ((length % 10) != 0)))
+            if (length < 0 || length % 10 != 0)
             {
                 throw new ArgumentException("length");
             }
-            StringBuilder builder1 = new StringBuilder();
-            for (int num1 = start; num1 < checked(start + length); num1 = checked(num1 + 10))
+            StringBuilder builder = new StringBuilder();
+            for (int position = start; position < checked(start + length); position += 10)
             {
-                double num2 = ((((4.0 * Sum(1, num1)) - (2.0 * Sum(4, num1))) - Sum(5, num1)) - Sum(6, num1));
-                num2 = (num2 - checked((int)num2)) + 1.0;
-                builder1.Append(ToHex(num2));
+                double fraction = 4.0 * Sum(1, position) - 2.0 * Sum(4, position) - Sum(5, position) - Sum(6, position);
+                fraction = fraction - (int)fraction + 1.0;
+                builder.Append(ToHex(fraction));
             }
-            return builder1.ToString();
+            return builder.ToString();
         }
 
         private static double Sum(int j, int pos)
         {
-            double num2 = 0.0;
-            int num1 = 0;
-            while (num1 < pos)
+            double sum = 0.0;
+            int k = 0;
+            while (k < pos)
             {
-                double t1 = checked((((double)((8 * num1) + j))));
-                num2 += PowMod(16.0, checked((pos - num1)), t1) / t1;
-                num2 -= checked((int)num2);
-                num1 = checked(num1 + 1);
+                double denominator = checked(8 * k + j);
+                sum += PowMod(16.0, pos - k, denominator) / denominator;
+                sum -= (int)sum;
+                k++;
             }
             while (true)
             {
-                double num3 = checked((Math.Pow(16.0, (double)((pos - num1))) / (double)((8 * num1) + j)));
-                if (num3 < 1E-17)
+                double term = Math.Pow(16.0, pos - k) / checked(8 * k + j);
+                if (term < 1E-17)
                 {
                     break;
                 }
-                num2 += num3;
-                num2 -= checked((int)num2);
-                num1 = checked(num1 + 1);
+                sum += term;
+                sum -= (int)sum;
+                k++;
             }
-            return num2;
+            return sum;
         }
 
         private static double PowMod(double x, double y, double m)
@@ -70,43 +70,43 @@ namespace DORLANIA.Common
             {
                 return 0.0;
             }
-            int num1 = 0;
-            while (num1 < s_powsOf2.Length)
+            int bits = 0;
+            while (bits < s_powsOf2.Length)
             {
-                if (s_powsOf2[num1] > y)
+                if (s_powsOf2[bits] > y)
                 {
                     break;
                 }
-                num1 = checked(num1 + 1);
+                bits++;
             }
-            double num2 = s_powsOf2[checked(num1 - 1)];
-            double num3 = y;
-            double num4 = 1.0;
-            for (int num6 = 0; num6 < num1; num6 = checked(num6 + 1))
+            double power = s_powsOf2[bits - 1];
+            double rest = y;
+            double result = 1.0;
+            for (int i = 0; i < bits; i++)
             {
-                if (num3 >= num2)
+                if (rest >= power)
                 {
-                    num4 = ((num4 * x) % m);
-                    num3 -= num2;
+                    result = result * x % m;
+                    rest -= power;
                 }
-                num2 /= 2.0;
-                if (num2 >= 1.0)
+                power /= 2.0;
+                if (power >= 1.0)
                 {
-                    num4 = ((num4 * num4) % m);
+                    result = result * result % m;
                 }
             }
-            return num4;
+            return result;
         }
 
         private static string ToHex(double d)
         {
-            char[] chArray1 = new char[10];
-            for (int num1 = 0; num1 < chArray1.Length; num1 = checked(num1 + 1))
+            char[] digits = new char[10];
+            for (int i = 0; i < digits.Length; i++)
             {
-                d = 16.0 * (d - checked((int)d));
-                chArray1[num1] = HEX[checked((int)d)];
+                d = 16.0 * (d - (int)d);
+                digits[i] = HEX[(int)d];
             }
-            return new string(chArray1);
+            return new string(digits);
         }
     }
 }

@@ -25,12 +25,12 @@ namespace DORLANIA.GDIPlus
         public static Size P2PSize(Point startP, Point endP)
         {
             Size result = default(Size);
-            int num = Math.Max(startP.X, endP.X);
-            int num2 = Math.Min(startP.X, endP.X);
-            result.Width = num - num2;
-            num = Math.Max(startP.Y, endP.Y);
-            num2 = Math.Min(startP.Y, endP.Y);
-            result.Height = num - num2;
+            int max = Math.Max(startP.X, endP.X);
+            int min = Math.Min(startP.X, endP.X);
+            result.Width = max - min;
+            max = Math.Max(startP.Y, endP.Y);
+            min = Math.Min(startP.Y, endP.Y);
+            result.Height = max - min;
             return result;
         }
 
@@ -39,12 +39,12 @@ namespace DORLANIA.GDIPlus
         /// </summary>
         public static float P2PLength(PointF startP, PointF endP)
         {
-            return (float)Math.Sqrt(Math.Pow((double)(startP.X - endP.X), 2.0) + Math.Pow((double)(startP.Y - endP.Y), 2.0));
+            return (float)Math.Sqrt(Math.Pow(startP.X - endP.X, 2.0) + Math.Pow(startP.Y - endP.Y, 2.0));
         }
 
         public static float P2PLength(Point startP, Point endP)
         {
-            return (float)Math.Sqrt(Math.Pow((double)(startP.X - endP.X), 2.0) + Math.Pow((double)(startP.Y - endP.Y), 2.0));
+            return (float)Math.Sqrt(Math.Pow(startP.X - endP.X, 2.0) + Math.Pow(startP.Y - endP.Y, 2.0));
         }
 
         /// <summary>
@@ -58,14 +58,14 @@ namespace DORLANIA.GDIPlus
             Color xorColor)
         {
             PointF[] pathPoints;
-            GDI_Plus_Interop.POINT[] array;
-            byte[] array2;
+            GDI_Plus_Interop.POINT[] points;
+            byte[] types;
             // If reading the path fails, the method returns without drawing.
             try
             {
                 pathPoints = path.PathPoints;
-                array = new GDI_Plus_Interop.POINT[pathPoints.Length];
-                array2 = path.PathTypes;
+                points = new GDI_Plus_Interop.POINT[pathPoints.Length];
+                types = path.PathTypes;
             }
             catch
             {
@@ -77,44 +77,44 @@ namespace DORLANIA.GDIPlus
                 System.Drawing.Drawing2D.CoordinateSpace.World, pathPoints);
             for (int i = 0; i < pathPoints.Length; i++)
             {
-                array[i].x = (int)pathPoints[i].X;
-                array[i].y = (int)pathPoints[i].Y;
+                points[i].x = (int)pathPoints[i].X;
+                points[i].y = (int)pathPoints[i].Y;
             }
             // Between GetHdc and ReleaseHdc the Graphics object must not be used to draw. Every
             // call below goes through hdc.
             IntPtr hdc = graphics.GetHdc();
-            IntPtr hgdiobj = GDI_Plus_Interop.CreatePen(penStyle, xorWidth, GDI_Plus_Interop.RGB(xorColor));
+            IntPtr pen = GDI_Plus_Interop.CreatePen(penStyle, xorWidth, GDI_Plus_Interop.RGB(xorColor));
             // Raster mode for the XOR outline.
-            GDI_Plus_Interop.SetROP2(hdc, 7);
-            IntPtr hgdiobj2 = GDI_Plus_Interop.SelectObject(hdc, hgdiobj);
+            GDI_Plus_Interop.SetROP2(hdc, (int)GDI_Plus_Interop.GDI_Binary_Raster_Ops.R2_XORPEN);
+            IntPtr oldPen = GDI_Plus_Interop.SelectObject(hdc, pen);
             // The previous brush is kept so it can be put back.
-            IntPtr hgdiobj3 = GDI_Plus_Interop.SelectObject(hdc, GDI_Plus_Interop.GetStockObject(5));
+            IntPtr oldBrush = GDI_Plus_Interop.SelectObject(hdc, GDI_Plus_Interop.GetStockObject((int)GDI_Plus_Interop.Stock_GDI_Objects.NULL_BRUSH));
             GDI_Plus_Interop.BeginPath(hdc);
             // GDI+ path type codes differ from the codes PolyDraw expects, so each byte is
             // rewritten in place. Codes not listed pass through unchanged.
-            for (int j = 0; j < array2.Length; j++)
+            for (int j = 0; j < types.Length; j++)
             {
-                switch (array2[j])
+                switch (types[j])
                 {
                     case 0:
-                        array2[j] = 6;
+                        types[j] = (byte)GDI_Plus_Interop.PointType.PT_MOVETO;
                         break;
                     case 1:
-                        array2[j] = 2;
+                        types[j] = (byte)GDI_Plus_Interop.PointType.PT_LINETO;
                         break;
                     case 2:
                         break;
                     case 3:
-                        array2[j] = 4;
+                        types[j] = (byte)GDI_Plus_Interop.PointType.PT_BEZIERTO;
                         break;
                     case 128:
-                        array2[j] = 1;
+                        types[j] = (byte)GDI_Plus_Interop.PointType.PT_CLOSEFIGURE;
                         break;
                     case 129:
-                        array2[j] = 3;
+                        types[j] = (byte)(GDI_Plus_Interop.PointType.PT_LINETO | GDI_Plus_Interop.PointType.PT_CLOSEFIGURE);
                         break;
                     case 131:
-                        array2[j] = 5;
+                        types[j] = (byte)(GDI_Plus_Interop.PointType.PT_BEZIERTO | GDI_Plus_Interop.PointType.PT_CLOSEFIGURE);
                         break;
                     case 130:
                         break;
@@ -124,14 +124,14 @@ namespace DORLANIA.GDIPlus
             }
             // Inside BeginPath/EndPath, PolyDraw only records the figure. StrokePath then draws it
             // with the selected pen.
-            GDI_Plus_Interop.PolyDraw(hdc, array, array2, array.Length);
+            GDI_Plus_Interop.PolyDraw(hdc, points, types, points.Length);
             GDI_Plus_Interop.EndPath(hdc);
             GDI_Plus_Interop.StrokePath(hdc);
             // The original objects go back before the pen is deleted, since a GDI object must not
             // be deleted while it is selected into a device context.
-            GDI_Plus_Interop.SelectObject(hdc, hgdiobj3);
-            GDI_Plus_Interop.SelectObject(hdc, hgdiobj2);
-            GDI_Plus_Interop.DeleteObject(hgdiobj);
+            GDI_Plus_Interop.SelectObject(hdc, oldBrush);
+            GDI_Plus_Interop.SelectObject(hdc, oldPen);
+            GDI_Plus_Interop.DeleteObject(pen);
             graphics.ReleaseHdc(hdc);
         }
 
@@ -145,8 +145,7 @@ namespace DORLANIA.GDIPlus
             private const int BOX_SIZE = 8;
 
             /// <summary>
-            /// Smallest width and height a resize allows. lbl_MouseMove uses the literal 20, so
-            /// both must change together.
+            /// Smallest width and height a resize allows.
             /// </summary>
             private const int MIN_SIZE = 20;
 
@@ -292,36 +291,36 @@ namespace DORLANIA.GDIPlus
             /// </summary>
             private void MoveHandles()
             {
-                int left = this.m_control.Left - 8;
-                int top = this.m_control.Top - 8;
-                int width = this.m_control.Width + 8;
-                int height = this.m_control.Height + 8;
-                int num = 4;
-                int[] array = new int[]
+                int left = this.m_control.Left - BOX_SIZE;
+                int top = this.m_control.Top - BOX_SIZE;
+                int width = this.m_control.Width + BOX_SIZE;
+                int height = this.m_control.Height + BOX_SIZE;
+                int half = BOX_SIZE / 2;
+                int[] xs = new int[]
                 {
-                    left + num,
+                    left + half,
                     left + width / 2,
-                    left + width - num,
-                    left + width - num,
-                    left + width - num,
+                    left + width - half,
+                    left + width - half,
+                    left + width - half,
                     left + width / 2,
-                    left + num,
-                    left + num
+                    left + half,
+                    left + half
                 };
-                int[] array2 = new int[]
+                int[] ys = new int[]
                 {
-                    top + num,
-                    top + num,
-                    top + num,
+                    top + half,
+                    top + half,
+                    top + half,
                     top + height / 2,
-                    top + height - num,
-                    top + height - num,
-                    top + height - num,
+                    top + height - half,
+                    top + height - half,
+                    top + height - half,
                     top + height / 2
                 };
                 for (int i = 0; i < 8; i++)
                 {
-                    this.lbl[i].SetBounds(array[i], array2[i], 8, 8);
+                    this.lbl[i].SetBounds(xs[i], ys[i], BOX_SIZE, BOX_SIZE);
                 }
             }
 
@@ -341,10 +340,10 @@ namespace DORLANIA.GDIPlus
 
             private void lbl_MouseMove(object sender, MouseEventArgs e)
             {
-                int num = this.m_control.Left;
-                int num2 = this.m_control.Width;
-                int num3 = this.m_control.Top;
-                int num4 = this.m_control.Height;
+                int left = this.m_control.Left;
+                int width = this.m_control.Width;
+                int top = this.m_control.Top;
+                int height = this.m_control.Height;
                 if (this.dragging)
                 {
                     // e.X and e.Y are relative to the pressed handle, which stays hidden and
@@ -355,46 +354,46 @@ namespace DORLANIA.GDIPlus
                         // size at least 20. With startl=100 and startw=50, the left edge stops at
                         // 130.
                         case 0:
-                            num = ((this.startl + e.X < this.startl + this.startw - 20) ?
-                                (this.startl + e.X) : (this.startl + this.startw - 20));
-                            num3 = ((this.startt + e.Y < this.startt + this.starth - 20) ?
-                                (this.startt + e.Y) : (this.startt + this.starth - 20));
-                            num2 = this.startl + this.startw - num;
-                            num4 = this.startt + this.starth - num3;
+                            left = ((this.startl + e.X < this.startl + this.startw - MIN_SIZE) ?
+                                (this.startl + e.X) : (this.startl + this.startw - MIN_SIZE));
+                            top = ((this.startt + e.Y < this.startt + this.starth - MIN_SIZE) ?
+                                (this.startt + e.Y) : (this.startt + this.starth - MIN_SIZE));
+                            width = this.startl + this.startw - left;
+                            height = this.startt + this.starth - top;
                             break;
                         case 1:
-                            num3 = ((this.startt + e.Y < this.startt + this.starth - 20) ?
-                                (this.startt + e.Y) : (this.startt + this.starth - 20));
-                            num4 = this.startt + this.starth - num3;
+                            top = ((this.startt + e.Y < this.startt + this.starth - MIN_SIZE) ?
+                                (this.startt + e.Y) : (this.startt + this.starth - MIN_SIZE));
+                            height = this.startt + this.starth - top;
                             break;
                         case 2:
                             // Right and bottom edges change only the size, which is held at 20 or
                             // more.
-                            num2 = ((this.startw + e.X > 20) ? (this.startw + e.X) : 20);
-                            num3 = ((this.startt + e.Y < this.startt + this.starth - 20) ?
-                                (this.startt + e.Y) : (this.startt + this.starth - 20));
-                            num4 = this.startt + this.starth - num3;
+                            width = ((this.startw + e.X > MIN_SIZE) ? (this.startw + e.X) : MIN_SIZE);
+                            top = ((this.startt + e.Y < this.startt + this.starth - MIN_SIZE) ?
+                                (this.startt + e.Y) : (this.startt + this.starth - MIN_SIZE));
+                            height = this.startt + this.starth - top;
                             break;
                         case 3:
-                            num2 = ((this.startw + e.X > 20) ? (this.startw + e.X) : 20);
+                            width = ((this.startw + e.X > MIN_SIZE) ? (this.startw + e.X) : MIN_SIZE);
                             break;
                         case 4:
-                            num2 = ((this.startw + e.X > 20) ? (this.startw + e.X) : 20);
-                            num4 = ((this.starth + e.Y > 20) ? (this.starth + e.Y) : 20);
+                            width = ((this.startw + e.X > MIN_SIZE) ? (this.startw + e.X) : MIN_SIZE);
+                            height = ((this.starth + e.Y > MIN_SIZE) ? (this.starth + e.Y) : MIN_SIZE);
                             break;
                         case 5:
-                            num4 = ((this.starth + e.Y > 20) ? (this.starth + e.Y) : 20);
+                            height = ((this.starth + e.Y > MIN_SIZE) ? (this.starth + e.Y) : MIN_SIZE);
                             break;
                         case 6:
-                            num = ((this.startl + e.X < this.startl + this.startw - 20) ?
-                                (this.startl + e.X) : (this.startl + this.startw - 20));
-                            num2 = this.startl + this.startw - num;
-                            num4 = ((this.starth + e.Y > 20) ? (this.starth + e.Y) : 20);
+                            left = ((this.startl + e.X < this.startl + this.startw - MIN_SIZE) ?
+                                (this.startl + e.X) : (this.startl + this.startw - MIN_SIZE));
+                            width = this.startl + this.startw - left;
+                            height = ((this.starth + e.Y > MIN_SIZE) ? (this.starth + e.Y) : MIN_SIZE);
                             break;
                         case 7:
-                            num = ((this.startl + e.X < this.startl + this.startw - 20) ?
-                                (this.startl + e.X) : (this.startl + this.startw - 20));
-                            num2 = this.startl + this.startw - num;
+                            left = ((this.startl + e.X < this.startl + this.startw - MIN_SIZE) ?
+                                (this.startl + e.X) : (this.startl + this.startw - MIN_SIZE));
+                            width = this.startl + this.startw - left;
                             break;
                         default:
                             break;
@@ -402,9 +401,9 @@ namespace DORLANIA.GDIPlus
 
                     // Position is kept non-negative so the control cannot pass the parent's left
                     // or top edge. The size is not limited by the parent.
-                    num = ((num < 0) ? 0 : num);
-                    num3 = ((num3 < 0) ? 0 : num3);
-                    this.m_control.SetBounds(num, num3, num2, num4);
+                    left = ((left < 0) ? 0 : left);
+                    top = ((top < 0) ? 0 : top);
+                    this.m_control.SetBounds(left, top, width, height);
                     this.m_control.Invalidate();
                 }
             }
@@ -434,17 +433,17 @@ namespace DORLANIA.GDIPlus
                 {
                     // e is relative to the control, which moves with each step, so Left + e.X -
                     // startx gives the new left.
-                    int num = this.m_control.Left + e.X - this.startx;
-                    int num2 = this.m_control.Top + e.Y - this.starty;
+                    int left = this.m_control.Left + e.X - this.startx;
+                    int top = this.m_control.Top + e.Y - this.starty;
                     int width = this.m_control.Width;
                     int height = this.m_control.Height;
                     // Clamped so the control stays wholly inside the parent's client area.
-                    num = ((num < 0) ? 0 : ((num + width > this.m_control.Parent.ClientRectangle.Width) ?
-                        (this.m_control.Parent.ClientRectangle.Width - width) : num));
-                    num2 = ((num2 < 0) ? 0 : ((num2 + height > this.m_control.Parent.ClientRectangle.Height) ?
-                        (this.m_control.Parent.ClientRectangle.Height - height) : num2));
-                    this.m_control.Left = num;
-                    this.m_control.Top = num2;
+                    left = ((left < 0) ? 0 : ((left + width > this.m_control.Parent.ClientRectangle.Width) ?
+                        (this.m_control.Parent.ClientRectangle.Width - width) : left));
+                    top = ((top < 0) ? 0 : ((top + height > this.m_control.Parent.ClientRectangle.Height) ?
+                        (this.m_control.Parent.ClientRectangle.Height - height) : top));
+                    this.m_control.Left = left;
+                    this.m_control.Top = top;
                 }
             }
 

@@ -39,7 +39,7 @@ namespace DORLANIA.GDI
         /// <param name="dpi">DPI</param>
         public static float PixelToMetirc(float pixel, float dpi)
         {
-            return (float) pixel*25.4f/(float) dpi;
+            return pixel*25.4f/dpi;
         }
 
         /// <summary>
@@ -47,7 +47,7 @@ namespace DORLANIA.GDI
         /// </summary>
         public static float MetircToPixel(float metric, float dpi)
         {
-            return (float) ((float) dpi*(float) metric/25.4f);
+            return dpi*metric/25.4f;
         }
 
 
@@ -386,10 +386,10 @@ namespace DORLANIA.GDI
             if (image == null)
                 throw new ArgumentNullException("image");
 
-            double srcWidth = (double) image.Width;
-            double srcHeight = (double) image.Height;
+            double srcWidth = image.Width;
+            double srcHeight = image.Height;
 
-            double radian = (double) angle*System.Math.PI/180;
+            double radian = angle*System.Math.PI/180;
 
             double radian2 = radian;
             for (; radian2 < 0; )

@@ -231,7 +231,7 @@ namespace DORLANIA.Xml
                     for (int i = 0; i < nodes.Count; i++)
                     {
                         if (nodes[i].InnerText == inNodeValue)
-                            getAttributeValue = (string)nodes[i].Attributes[attributeName].Value;
+                            getAttributeValue = nodes[i].Attributes[attributeName].Value;
                     }
 
                     return true;
@@ -266,7 +266,7 @@ namespace DORLANIA.Xml
                     getAttributeValue = new string[nodes.Count];
 
                     for (int i = 0; i < nodes.Count; i++)
-                        getAttributeValue[i] = (string)nodes[i].Attributes[attributeName].Value;
+                        getAttributeValue[i] = nodes[i].Attributes[attributeName].Value;
 
 
                     return true;

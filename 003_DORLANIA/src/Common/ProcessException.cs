@@ -35,16 +35,13 @@ namespace DORLANIA.Common
         public static void DisplayErrors(Exception ex, string msgTitle)
         {
             Debug.WriteLine("Begin DisplayErrors MessageBox Handle...");
-            var errorMessage = string.Empty;
-            errorMessage = ex.Message;
+            var errorMessage = ex.Message;
             // A given title goes above a dashed separator line in the message text.
             if (!string.IsNullOrEmpty(msgTitle))
                 errorMessage = msgTitle + "\r\n-------------------\r\n" + errorMessage;
 
-            var caption = string.Empty;
-            caption = "Error Information";
-            var result = DialogResult.OK;
-            result = MessageBox.Show(errorMessage, caption, MessageBoxButtons.AbortRetryIgnore, MessageBoxIcon.Error);
+            var caption = "Error Information";
+            var result = MessageBox.Show(errorMessage, caption, MessageBoxButtons.AbortRetryIgnore, MessageBoxIcon.Error);
             Debug.WriteLine("End DisplayErrors MessageBox Handle...");
             // Only Abort ends the application. Retry and Ignore both just return, and the caller
             // carries on.

@@ -61,8 +61,7 @@ namespace DORLANIA.Common
             try
             {
                 //将口令传值命令转换为及时系统解析格式。口令传值时间格式为  DateTime.ToString("ddHHmmMMMyyHHmm"); 
-                string resultCreateFromCommand = string.Empty;
-                resultCreateFromCommand = resultCreateFromCommand + NATOStyleTime.Substring(2, 2) + ":" + NATOStyleTime.Substring(4, 2) + ":00 " + NATOStyleTime.Substring(6, 3) + "   " + NATOStyleTime.Substring(0, 2) + ", 20" + NATOStyleTime.Substring(9, 2);
+                string resultCreateFromCommand = NATOStyleTime.Substring(2, 2) + ":" + NATOStyleTime.Substring(4, 2) + ":00 " + NATOStyleTime.Substring(6, 3) + "   " + NATOStyleTime.Substring(0, 2) + ", 20" + NATOStyleTime.Substring(9, 2);
 
                 //替换标准代码，形成标准时间格式！
                 resultDateTime = DateTime.Parse(resultCreateFromCommand, System.Globalization.CultureInfo.InvariantCulture, System.Globalization.DateTimeStyles.AssumeUniversal);

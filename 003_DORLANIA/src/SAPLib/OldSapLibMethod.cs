@@ -15,9 +15,8 @@ namespace DORLANIA.SAPLib
             String retStr = "";
             if (inPara == null || inPara.Length == 0) throw (new Exception("Not Valid Input"));
 
-            byte[] outMD5hash = new byte[20];
             System.Security.Cryptography.MD5CryptoServiceProvider md5CryptoServiceProvider = new System.Security.Cryptography.MD5CryptoServiceProvider();
-            outMD5hash = md5CryptoServiceProvider.ComputeHash(inPara);
+            byte[] outMD5hash = md5CryptoServiceProvider.ComputeHash(inPara);
             for (int intCount = 0; intCount < outMD5hash.Length; intCount++)
                 retStr += outMD5hash[intCount].ToString();
             return retStr;

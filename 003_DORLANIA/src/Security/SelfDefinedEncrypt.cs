@@ -29,9 +29,8 @@ namespace DORLANIA.Security
         /// <returns>加密是否成功</returns>
         public static bool SecStrBySelf(string srcStr, string secLevel, string sKey, out string outPara)
         {
-            string content = null;
             outPara = "";
-            content = srcStr;
+            string content = srcStr;
             int len = content.Length;
             if (len == 0)
             {
@@ -43,12 +42,10 @@ namespace DORLANIA.Security
                 case "1":
                     //加密方式1
                     {
-                        char[] charArray1 = new char[len];
-                        charArray1 = content.ToCharArray(0, len);
+                        char[] charArray1 = content.ToCharArray(0, len);
                         for (int i = 0; i < srcStr.Length; ++i)
                         {
-                            int add = 0;
-                            add = (i + 1) * (i + 1);
+                            int add = (i + 1) * (i + 1);
                             charArray1[i] = unchecked((char)(charArray1[i] + add));
 
                             outPara += charArray1[i].ToString();
@@ -58,13 +55,11 @@ namespace DORLANIA.Security
                     break;
                 case "2":
                     {
-                        char[] charArray2 = new char[len];
-                        charArray2 = content.ToCharArray(0, len);
+                        char[] charArray2 = content.ToCharArray(0, len);
                         for (int i = 0; i < srcStr.Length; ++i)
                         {
-                            int add = 0;
                             int sKeyAdd = sKey.ToCharArray(0, 1)[0];
-                            add = (i + sKeyAdd);
+                            int add = (i + sKeyAdd);
                             charArray2[i] = unchecked((char)(charArray2[i] + add * add));
 
                             outPara += charArray2[i].ToString();
@@ -74,14 +69,12 @@ namespace DORLANIA.Security
                     break;
                 case "3":
                     {
-                        char[] charArray3 = new char[len];
-                        charArray3 = content.ToCharArray(0, len);
+                        char[] charArray3 = content.ToCharArray(0, len);
 
                         for (int i = 0; i < content.Length; ++i)
                         {
-                            int addSum = 0;
                             int sKeyAdd = sKey.ToCharArray(0, 1)[0];
-                            addSum = i + sKeyAdd;
+                            int addSum = i + sKeyAdd;
                             charArray3[i] = checked((char)(charArray3[i] + addSum + addSum));
 
                             outPara += charArray3[i].ToString();
@@ -104,8 +97,7 @@ namespace DORLANIA.Security
         /// <param name="outPara">返回解密后的字符串</param>
         public static bool DeSecStrBySelf(string srcStr, string secLevel, string sKey, out string outPara)
         {
-            string content = null;
-            content = srcStr;
+            string content = srcStr;
             outPara = "";
             int len = content.Length;
             if (len == 0)
@@ -118,12 +110,10 @@ namespace DORLANIA.Security
                 case "1":
                     //解密方式1
                     {
-                        char[] charArray1 = new char[len];
-                        charArray1 = content.ToCharArray(0, len);
+                        char[] charArray1 = content.ToCharArray(0, len);
                         for (int i = 0; i < srcStr.Length; ++i)
                         {
-                            int add = 0;
-                            add = (i + 1) * (i + 1);
+                            int add = (i + 1) * (i + 1);
                             charArray1[i] = unchecked((char)(charArray1[i] - add));
 
                             outPara += charArray1[i].ToString();
@@ -133,13 +123,11 @@ namespace DORLANIA.Security
                     break;
                 case "2":
                     {
-                        char[] charArray2 = new char[len];
-                        charArray2 = content.ToCharArray(0, len);
+                        char[] charArray2 = content.ToCharArray(0, len);
                         for (int i = 0; i < srcStr.Length; ++i)
                         {
-                            int add = 0;
                             int sKeyAdd = sKey.ToCharArray(0, 1)[0];
-                            add = (i + sKeyAdd);
+                            int add = (i + sKeyAdd);
                             charArray2[i] = unchecked((char)(charArray2[i] - add * add));
 
                             outPara += charArray2[i].ToString();
@@ -149,13 +137,11 @@ namespace DORLANIA.Security
                     break;
                 case "3":
                     {
-                        char[] charArray3 = new char[len];
-                        charArray3 = content.ToCharArray(0, len);
+                        char[] charArray3 = content.ToCharArray(0, len);
                         for (int i = 0; i < content.Length; ++i)
                         {
-                            int addSum = 0;
                             int sKeyAdd = sKey.ToCharArray(0, 1)[0];
-                            addSum = i + sKeyAdd;
+                            int addSum = i + sKeyAdd;
                             charArray3[i] = checked((char)(charArray3[i] - addSum - addSum));
 
                             outPara += charArray3[i].ToString();

@@ -96,15 +96,15 @@ namespace DORLANIA.Common
                 int width = 0;
                 int height = 0;
                 int srcWidth = bitmap.Width;
-                int tempHeight = bitmap.Height;
-                if (srcWidth * thumbHeight > tempHeight * thumbWidth)
+                int srcHeight = bitmap.Height;
+                if (srcWidth * thumbHeight > srcHeight * thumbWidth)
                 {
-                    height = tempHeight * thumbWidth / srcWidth;
+                    height = srcHeight * thumbWidth / srcWidth;
                     width = thumbWidth;
                 }
                 else
                 {
-                    width = srcWidth * thumbHeight / tempHeight;
+                    width = srcWidth * thumbHeight / srcHeight;
                     height = thumbHeight;
                 }
                 Rectangle rectangle = new Rectangle(

@@ -10,16 +10,16 @@ namespace DORLANIA.Reflect
             {
                 eventName = "Event" + eventName;
 
-                FieldInfo f1 = typeof(Control).GetField(eventName, BindingFlags.Static | BindingFlags.NonPublic);
+                FieldInfo eventField = typeof(Control).GetField(eventName, BindingFlags.Static | BindingFlags.NonPublic);
 
-                object obj = f1.GetValue(targetControl);
+                object eventKey = eventField.GetValue(targetControl);
 
                 PropertyInfo pi = targetControl.GetType().GetProperty("Events", BindingFlags.NonPublic | BindingFlags.Instance);
 
                 EventHandlerList list = (EventHandlerList)pi.GetValue(targetControl, null);
 
 
-                list.RemoveHandler(obj, list[obj]);
+                list.RemoveHandler(eventKey, list[eventKey]);
 
             }
         }

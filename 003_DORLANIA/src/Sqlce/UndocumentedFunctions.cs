@@ -16,8 +16,8 @@ namespace DORLANIA.Sqlce
             using BinaryReader br = new BinaryReader(file);
             //it must be this value, layout file byte
             file.Seek(16, SeekOrigin.Begin);
-            int temp5 = br.ReadInt32();
-            switch (temp5)
+            int signature = br.ReadInt32();
+            switch (signature)
             {
                 case 0x73616261: //version 2.0
                     Version = "2.0";

@@ -31,7 +31,7 @@ namespace DigitalTextBox
             }
         }
 
-        private bool _isCanBeClearedValue = false;
+        private bool _isCanNotBeClearedValue = false;
 
         [DefaultValue(false)]
         [DisplayName("Control Can Be Cleared Value")]
@@ -42,11 +42,11 @@ namespace DigitalTextBox
         {
             get
             {
-                return _isCanBeClearedValue;
+                return _isCanNotBeClearedValue;
             }
             set
             {
-                _isCanBeClearedValue = value;
+                _isCanNotBeClearedValue = value;
             }
         }
 
@@ -128,7 +128,7 @@ namespace DigitalTextBox
                     // returned without clamping to the range.
                     if (!string.IsNullOrEmpty(dTextBox1.Text))
                     {
-                        _textBoxValue = Convert.ToDouble(dTextBox1.Text.ToString());
+                        _textBoxValue = Convert.ToDouble(dTextBox1.Text);
                         return _textBoxValue;
                     }
                     else
@@ -149,7 +149,7 @@ namespace DigitalTextBox
                     // that bound. NaN fails every comparison, so it becomes X_MinValue.
                     if (value < X_MaxValue && value > X_MinValue)
                     {
-                        _textBoxValue = Convert.ToDouble(value);
+                        _textBoxValue = value;
                     }
                     else if (value >= X_MaxValue)
                     {

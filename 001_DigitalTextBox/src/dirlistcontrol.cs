@@ -328,13 +328,13 @@ namespace DigitalTextBox
             {               
                 return;
             }
-            this.x = new DirectoryInfo(parentNode.Name);
-            this.file = x.GetFiles();
+            this.directory = new DirectoryInfo(parentNode.Name);
+            this.files = directory.GetFiles();
 
             this.progressBar1.Visible = true;
-            // Value runs from 1 to file.Length, so the bar ends full. An empty folder leaves
+            // Value runs from 1 to files.Length, so the bar ends full. An empty folder leaves
             // Maximum at 0.
-            this.progressBar1.Maximum = file.Length;
+            this.progressBar1.Maximum = files.Length;
             this.progressBar1.Minimum = 0;
             
             ImageList LargeimageList = new ImageList();
@@ -348,7 +348,7 @@ namespace DigitalTextBox
             LinkedList<string> ImageList = new LinkedList<string>();
             int Current = 0;
 
-            foreach (FileInfo fileInDir in file)
+            foreach (FileInfo fileInDir in files)
             {
                 Current = Current + 1;
 
@@ -361,7 +361,7 @@ namespace DigitalTextBox
                 parentNode.Nodes.Add(childNode);
 
                 //有超过限定数量的图片需要显示，给予提示。
-                if (this.file.Length > this.imageProp.X_OnlyShowListMaxValue)
+                if (this.files.Length > this.imageProp.X_OnlyShowListMaxValue)
                 {
                     // The flag is set before the dialog, so the question is asked at most once
                     // until AfterSelect resets it, however many files the loop visits.
@@ -436,11 +436,11 @@ namespace DigitalTextBox
                 MessageBox.Show("Invalid Directory");
                 return;
             }
-            this.x = new DirectoryInfo(path);
-            this.file = x.GetFiles();
+            this.directory = new DirectoryInfo(path);
+            this.files = directory.GetFiles();
 
             this.progressBar1.Visible = true;
-            this.progressBar1.Maximum = file.Length;
+            this.progressBar1.Maximum = files.Length;
             this.progressBar1.Minimum = 0;
 
             ImageList LargeimageList = new ImageList();
@@ -454,12 +454,12 @@ namespace DigitalTextBox
             LinkedList<string> ImageList = new LinkedList<string>();
             int Current = 0;
 
-            foreach (FileInfo fileInDir in file)
+            foreach (FileInfo fileInDir in files)
             {
                 Current = Current + 1;
 
                 //有超过限定数量的图片需要显示，给予提示。
-                if (this.file.Length > this.imageProp.X_OnlyShowListMaxValue)
+                if (this.files.Length > this.imageProp.X_OnlyShowListMaxValue)
                 {
                     if (imageProp.X_OnlyShowList == false && imageProp.X_AnsweredForPerfromance == false)
                     {
@@ -534,8 +534,8 @@ namespace DigitalTextBox
             {
                 // Text is the part after the last backslash, e.g. "C:\\Data\\Photos" gives
                 // "Photos". Name keeps the full path for later loading.
-                i=dir.LastIndexOf("\\");
-                TreeNode childNode=new TreeNode(dir.Substring(i+1,dir.Length-i-1));
+                lastSeparator=dir.LastIndexOf("\\");
+                TreeNode childNode=new TreeNode(dir.Substring(lastSeparator+1,dir.Length-lastSeparator-1));
                 childNode.ImageIndex=1;
                 childNode.SelectedImageIndex=1;
                 childNode.Name=dir;
@@ -547,9 +547,9 @@ namespace DigitalTextBox
         /// <summary>
         /// These hold only the most recent listing and are overwritten by each call.
         /// </summary>
-        private int i;
-        private FileInfo[] file;
-        private DirectoryInfo x;
+        private int lastSeparator;
+        private FileInfo[] files;
+        private DirectoryInfo directory;
         
         private void ShowImageObjectDirectlyBySelectedKey()
         {

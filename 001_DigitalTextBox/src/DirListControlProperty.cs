@@ -6,9 +6,9 @@ namespace DigitalTextBox
 {
     public class DirListControlProperty
     {
-        #region 0000000000000000PrivateField
+        #region PrivateField
 
-        private bool x_IsSearchDirsInRemoteServer = true;
+        private bool _isSearchDirsInRemoteServer = true;
 
         private bool _isSupportNetwork = true;
         private bool _isLaterDisplayImage = true;
@@ -32,14 +32,14 @@ namespace DigitalTextBox
         private bool _isNeedShowFirstLayerDir = false;
         private bool _isAllowRecurise = false;
 
-        #endregion 0000000000000000PrivateField
+        #endregion PrivateField
 
-        #region 000000000000000Proprty
+        #region Property
 
         public bool X_IsSearchDirsInRemoteServer
         {
-            get { return x_IsSearchDirsInRemoteServer; }
-            set { x_IsSearchDirsInRemoteServer = value; }
+            get { return _isSearchDirsInRemoteServer; }
+            set { _isSearchDirsInRemoteServer = value; }
         }
 
         [Browsable(true)]
@@ -253,7 +253,7 @@ namespace DigitalTextBox
             get { return "Application Data"; }
         }
 
-        #endregion 000000000000000Proprty
+        #endregion Property
 
     }
 }

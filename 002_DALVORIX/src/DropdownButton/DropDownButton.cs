@@ -224,7 +224,7 @@ namespace DALVORIX.DropdownButton
             // Nested items are included, so every level of the menu gets the style and the command
             // wiring.
             GetAllContextSubMenuItem(cm, ref items);
-            double temp1 = BorderThickness.Bottom - BorderThickness.Top;
+            double borderDifference = BorderThickness.Bottom - BorderThickness.Top;
             foreach (MenuItem item in items)
             {
                 if (item != null)
@@ -239,9 +239,7 @@ namespace DALVORIX.DropdownButton
                     // DelegateCommand; the loop relies on both.
                     var child = item.Header as DropDownButton;
 
-                    var temp = child.DefaultButtonImage;
-
-                    extraHeight = extraHeight + MinimalDefaultImageHeight + temp1;
+                    extraHeight = extraHeight + MinimalDefaultImageHeight + borderDifference;
 
                     DelegateCommand cmd = child.DefaultCommand as DelegateCommand;
                     // The args carry both sides of the swap, so cmd_CommandRaised can exchange
@@ -278,11 +276,11 @@ namespace DALVORIX.DropdownButton
             {
                 if (m is MenuItem)
                 {
-                    var temp = m as MenuItem;
-                    allMenus.Add(temp);
-                    if (temp.Items.Count > 0)
+                    var menuItem = m as MenuItem;
+                    allMenus.Add(menuItem);
+                    if (menuItem.Items.Count > 0)
                     {
-                        GetAllContextSubMenuItem(temp, ref allMenus);
+                        GetAllContextSubMenuItem(menuItem, ref allMenus);
                     }
                 }
             }
@@ -306,16 +304,16 @@ namespace DALVORIX.DropdownButton
             var to = arg.RootObject as DropDownButton;
             // Snapshot of the root taken before it is overwritten; without it the child would
             // receive its own values back instead of the root's old ones.
-            var temp = Utility.CloneElement(to) as DropDownButton;
+            var oldRoot = Utility.CloneElement(to) as DropDownButton;
             to.DefaultCommand = arg.CurrentCommand;
             to.Title = from.Title;
             to.DefaultButtonImage = from.DefaultButtonImage;
             to.DefaultButtonMouseHoverImage = from.DefaultButtonMouseHoverImage;
 
             from.DefaultCommand = arg.RootCommand;
-            from.Title = temp.Title;
-            from.DefaultButtonImage = temp.DefaultButtonImage;
-            from.DefaultButtonMouseHoverImage = temp.DefaultButtonMouseHoverImage;
+            from.Title = oldRoot.Title;
+            from.DefaultButtonImage = oldRoot.DefaultButtonImage;
+            from.DefaultButtonMouseHoverImage = oldRoot.DefaultButtonMouseHoverImage;
             // The dependency properties already notify bindings; these calls also inform
             // INotifyPropertyChanged listeners on all three buttons.
             this.OnPropertyChanged("DefaultButtonImage");
@@ -333,7 +331,7 @@ namespace DALVORIX.DropdownButton
             // When off, the menu still opens, just without the fade.
             if (IsSupportExpandingAnimation)
             {
-                var images = (ContextMenu)targetObject;
+                var menu = (ContextMenu)targetObject;
                 //下面3行代码都是新建动画，只后把新建的动画Begin起来
                 var sb = new Storyboard();
                 // Storyboard and animation share AnimationTimeSpan (default 0.8 s), so the fade
@@ -342,16 +340,16 @@ namespace DALVORIX.DropdownButton
                 sb.Duration = duration;
 
                 // Fades the menu's Opacity from fully transparent to fully opaque.
-                var db1 = new DoubleAnimation
+                var fade = new DoubleAnimation
                 {
                     Duration = duration,
                     From = 0,
                     To = 1
                 };
 
-                sb.Children.Add(db1);
-                Storyboard.SetTarget(db1, images);
-                Storyboard.SetTargetProperty(db1, new PropertyPath("Opacity"));
+                sb.Children.Add(fade);
+                Storyboard.SetTarget(fade, menu);
+                Storyboard.SetTargetProperty(fade, new PropertyPath("Opacity"));
                 sb.Begin();
             }
         }

@@ -78,8 +78,8 @@ namespace DALVORIX
             // enabled MyAnimationAttribute are added.
             if (GlobalHolderVars.AllAnimationTypes.Count < 1)
             {
-                Assembly ass = Assembly.GetExecutingAssembly();
-                Type[] types = ass.GetTypes();
+                Assembly assembly = Assembly.GetExecutingAssembly();
+                Type[] types = assembly.GetTypes();
 
                 types.Where(c => c.IsNotPublic
                                  && c.IsClass

@@ -30,8 +30,7 @@ namespace DALVORIX
             // companyname\appname\config
             //------------------------------------------
             
-            IConfigurationService cs = (IConfigurationService) 
-                    new ConfigurationService (CompanyName + "\\" + ShortApplicationName);
+            IConfigurationService cs = new ConfigurationService (CompanyName + "\\" + ShortApplicationName);
             // Settings are stored per company and product; for example, company "A" and product
             // "B" give the key "A\B".
             AddService(typeof(IConfigurationService), cs);

@@ -105,11 +105,11 @@ namespace DALVORIX.Configuration
                 }
                 // The document is built in memory and written only when complete, so a failure
                 // while building it leaves the earlier file as it was.
-                using (MemoryStream fs = new MemoryStream())
+                using (MemoryStream stream = new MemoryStream())
                 {
                     XmlWriterSettings settings = new XmlWriterSettings();
                     settings.Indent = true;
-                    XmlWriter writer = XmlWriter.Create(fs, settings);
+                    XmlWriter writer = XmlWriter.Create(stream, settings);
                     try
                     {
                         writer.WriteStartElement("ConfigurationService");
@@ -135,10 +135,10 @@ namespace DALVORIX.Configuration
                     {
                         if (writer != null)
                         {
-                            ((IDisposable)writer).Dispose();
+                            writer.Dispose();
                         }
                     }
-                    File.WriteAllBytes(ConfigurationFileName, fs.ToArray());
+                    File.WriteAllBytes(ConfigurationFileName, stream.ToArray());
                 }  
             }
             catch (UnauthorizedAccessException)

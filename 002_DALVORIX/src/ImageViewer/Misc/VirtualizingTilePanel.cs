@@ -104,7 +104,7 @@ namespace DALVORIX.ImageViewer.Misc
                 case Orientation.Vertical:
                     {
                         int nTileCountPerRowColumn;
-                        double vert_gap_total = 0;
+                        double vert_gap = 0;
 
                         // With unbounded height every item goes in a single column, and
                         // CachedSpacing keeps its previous value.
@@ -126,7 +126,7 @@ namespace DALVORIX.ImageViewer.Misc
                                 ( 1 + nTileCountPerRowColumn );
                         }
                         // Placement puts one spacing before each column and after the last.
-                        vert_gap_total = this.CachedSpacing;
+                        vert_gap = this.CachedSpacing;
 
                         // A partly filled last line still counts as a whole line.
                         int nExtraTilesCount = nDataItemCount % nTileCountPerRowColumn;
@@ -139,7 +139,7 @@ namespace DALVORIX.ImageViewer.Misc
                         CachedRowColumnCount = nRowColumnCount;
 
                         sizeRowColumnCount =
-                            new Size( nRowColumnCount * ItemWidth + vert_gap_total * ( nRowColumnCount + 1 ),
+                            new Size( nRowColumnCount * ItemWidth + vert_gap * ( nRowColumnCount + 1 ),
                                       sizeGiven.Height );
                         // The extent is never smaller than a finite viewport, so the maximum
                         // offset is 0 when the content fits.
@@ -153,7 +153,7 @@ namespace DALVORIX.ImageViewer.Misc
                 default:
                     {
                         int nTileCountPerRowColumn;
-                        double horz_gap_total = 0;
+                        double horz_gap = 0;
 
                         if ( double.IsInfinity( sizeGiven.Width ) )
                         {
@@ -170,7 +170,7 @@ namespace DALVORIX.ImageViewer.Misc
                                 ( sizeGiven.Width - nTileCountPerRowColumn * ItemWidth ) /
                                 ( 1 + nTileCountPerRowColumn );
                         }
-                        horz_gap_total = this.CachedSpacing;
+                        horz_gap = this.CachedSpacing;
 
                         int nExtraTilesCount = nDataItemCount % nTileCountPerRowColumn;
                         int nRowColumnCount = nDataItemCount / nTileCountPerRowColumn;
@@ -183,7 +183,7 @@ namespace DALVORIX.ImageViewer.Misc
 
                         sizeRowColumnCount =
                             new Size( sizeGiven.Width,
-                                      nRowColumnCount * ItemHeight + horz_gap_total * ( nRowColumnCount + 1 ) );
+                                      nRowColumnCount * ItemHeight + horz_gap * ( nRowColumnCount + 1 ) );
                         if ( !double.IsInfinity( sizeGiven.Height ) )
                             sizeRowColumnCount = new Size( sizeRowColumnCount.Width,
                                                            Math.Max( sizeRowColumnCount.Height, sizeGiven.Height ) );

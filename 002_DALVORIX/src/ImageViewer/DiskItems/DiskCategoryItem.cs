@@ -27,13 +27,13 @@ namespace DALVORIX.ImageViewer.DiskItems
                     var rootDirs = Directory.GetLogicalDrives();
                     foreach (string d in rootDirs)
                     {
-                        var t = new DiskCategoryItem();
-                        t.Parent = this;
-                        t.Path = d;
+                        var folder = new DiskCategoryItem();
+                        folder.Parent = this;
+                        folder.Path = d;
                         // A drive such as "C:\" is shown as "C:".
-                        t.DisplayName = d.Trim('\\');
-                        t.FileTypes = FileTypes;
-                        result.Add(t);
+                        folder.DisplayName = d.Trim('\\');
+                        folder.FileTypes = FileTypes;
+                        result.Add(folder);
                     }
 
                     string desktopPath = Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory);
@@ -61,12 +61,12 @@ namespace DALVORIX.ImageViewer.DiskItems
                     var subDirs = dir.GetDirectories();
                     foreach (var sDir in subDirs)
                     {
-                        var t = new DiskCategoryItem();
-                        t.Parent = this;
-                        t.Path = sDir.FullName;
-                        t.DisplayName = sDir.Name;
-                        t.FileTypes = FileTypes;
-                        result.Add(t);
+                        var folder = new DiskCategoryItem();
+                        folder.Parent = this;
+                        folder.Path = sDir.FullName;
+                        folder.DisplayName = sDir.Name;
+                        folder.FileTypes = FileTypes;
+                        result.Add(folder);
                     }
                 }
             }
@@ -90,11 +90,11 @@ namespace DALVORIX.ImageViewer.DiskItems
                     {
                         foreach (var file in dir.GetFiles(searchPattern, System.IO.SearchOption.TopDirectoryOnly))
                         {
-                            var t = new DiskImageItem();
-                            t.Parent = this;
-                            t.DiskPath = file.FullName;
-                            t.DisplayName = file.Name;
-                            result.Add(t);
+                            var image = new DiskImageItem();
+                            image.Parent = this;
+                            image.DiskPath = file.FullName;
+                            image.DisplayName = file.Name;
+                            result.Add(image);
                         }
                     }
                     contentChildren = result;
@@ -119,11 +119,11 @@ namespace DALVORIX.ImageViewer.DiskItems
                         // The whole subtree is walked; a folder that cannot be read is skipped.
                         foreach (var file in GetReadableFiles(dir, searchPattern))
                         {
-                            var t = new DiskImageItem();
-                            t.Parent = this;
-                            t.DiskPath = file.FullName;
-                            t.DisplayName = file.Name;
-                            result.Add(t);
+                            var image = new DiskImageItem();
+                            image.Parent = this;
+                            image.DiskPath = file.FullName;
+                            image.DisplayName = file.Name;
+                            result.Add(image);
                         }
                     }
                 }
